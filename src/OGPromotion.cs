@@ -1,0 +1,18 @@
+using UnityEngine;
+
+using LitJson;
+using Mcs.Promo.Api;
+using Mcs.Promo.Client;
+using Mcs.Promo.Model;
+
+
+/// <summary>
+/// Only the code and success flag are required. The other fields default to unused, zero
+/// redemptions, one reward and "coin".
+/// </summary>
+public delegate void OGPromotionDel (string promotion_code, bool isSuceess, bool isUsed = false, bool isDifferentSku = false, bool isDisableCode = false, bool isExceed = false, int code_redemption_quantity = 0, bool isExpired = false, string promotion_expiry_date = "" ,int reward_quantity = 1, string reward_currency = "coin");
+
+public interface IOGPromotion {
+	void Init ();
+	void Redeem (OGPromotionDel onRedeemComplete);
+}

@@ -1,0 +1,16 @@
+namespace SimpleJSON
+{
+	/// <summary>
+	/// Numbering starts at 1, so a tag of 0 matches no member.
+	/// </summary>
+	public enum JSONBinaryTag
+	{
+		Array = 1,
+		Class = 2,
+		Value = 3,
+		IntValue = 4,
+		DoubleValue = 5,
+		BoolValue = 6,
+		FloatValue = 7,
+	}
+}
