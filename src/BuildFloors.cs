@@ -1,12 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
-using TechMgr.Datastore;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class BuildFloors : MonoBehaviour
 {
     public static BuildFloors instance;
+    private static GameDb GameDb { get { return TechMgr.Datastore.GameDb; } } // the saved game, read below as GameDb.X
     public List<GameObject> cupList = new List<GameObject>();
     public List<GameObject> windZoneList = new List<GameObject>();
 
@@ -238,6 +238,7 @@ public class BuildFloors : MonoBehaviour
                     windZoneList.Add(windObj);
                 }
 
+            { // a block of its own, so this CurrentFloor does not clash with the goal floor's above
             // FloorType is used directly as an index into FloorPrefab, so every type in the level
             // data must have a prefab at that slot.
             var CurrentFloor = Instantiate(
@@ -553,6 +554,7 @@ public class BuildFloors : MonoBehaviour
                 LeanTween.alpha(DarkAreaImage[1].GetComponent<RectTransform>(), 245 / 255f, 0);
                 LeanTween.alpha(DarkAreaImage[2].GetComponent<RectTransform>(), 1f, 0);
             }
+            }
         }
 
         //cup fade in function
@@ -722,6 +724,7 @@ public class BuildFloors : MonoBehaviour
                     windZoneList.Add(windObj);
                 }
 
+            { // a block of its own, so this CurrentFloor does not clash with the goal floor's above
             // Unlike BuildFirst there is no special-label step here. The label is only attached at
             // index 1, which BuildFirst always covers.
             var CurrentFloor = Instantiate(
@@ -959,6 +962,7 @@ public class BuildFloors : MonoBehaviour
                 LeanTween.alpha(DarkAreaImage[0].GetComponent<RectTransform>(), 245 / 255f, 0);
                 LeanTween.alpha(DarkAreaImage[1].GetComponent<RectTransform>(), 245 / 255f, 0);
                 LeanTween.alpha(DarkAreaImage[2].GetComponent<RectTransform>(), 1f, 0);
+            }
             }
         }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using TechMgr;
+using static TechMgr;
 
 /// <summary>
 /// Endless-mode level controller. Each LevelUp run slides a fresh InfinityLevel copy in from the

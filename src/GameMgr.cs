@@ -23,7 +23,6 @@ public class GameMgr : Singleton<GameMgr>
         this.Audios.Init();
 
         //-- 這個是讓tester可以使用的功能
-        TechMgr.Backdoor.onBackdoorAuthorizedDelegate += OnBackdoorAuthorizedDelegate;
         TechMgr.Backdoor.EnableKnob();
 
         DetectCountry();

@@ -1,8 +1,6 @@
-using AdvancedInputFieldPlugin;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 using static UnityEngine.UI.ScrollRect;
 

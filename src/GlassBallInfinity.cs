@@ -2,11 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using UnityEngine.Purchasing;
 using Facebook.Unity;
-using TechMgr.Stats;
 
 public class GlassBallInfinity : MonoBehaviour {
 
@@ -90,7 +87,7 @@ public class GlassBallInfinity : MonoBehaviour {
         startTime = Time.time;
         if (TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].retryFirstPass == 0)
         {
-            TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].enterLevelAppTime = (int)db.appTimeInSeconds;
+            TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].enterLevelAppTime = (int)TechMgr.Stats.db.appTimeInSeconds;
         }
         instance = this;
         keepCombo = false;

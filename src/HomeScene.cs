@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Collections;
-using DraveriaGame;
 
 /// <summary>
 /// Home screen: assigns the test group and tuning values once per first launch, runs the intro

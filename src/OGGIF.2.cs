@@ -1,5 +1,5 @@
 using UnityEngine;
-using GifMaker;
+using static GifMaker;
 
 /// <summary>
 /// Reports whether the upload succeeded. Only the callback overloads of upload and SaveAndUpload

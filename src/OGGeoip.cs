@@ -137,8 +137,8 @@ public class OGGeoip : BasePlugin, IOGGeoip
             m_db.country.names.fr +
             "\n ==  names.pt_BR " +
             m_db.country.names.pt_BR +
-            "\n ==  names.ja " +
-            m_db.country.names.ja + "\n\n");
+            "\n ==  names.ru " +
+            m_db.country.names.ru + "\n\n");
         });
 
         TechMgr.Backdoor.AddButton("Detect Country", delegate ()

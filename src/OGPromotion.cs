@@ -1,9 +1,6 @@
 using UnityEngine;
 
 using LitJson;
-using Mcs.Promo.Api;
-using Mcs.Promo.Client;
-using Mcs.Promo.Model;
 
 
 /// <summary>
@@ -15,4 +12,12 @@ public delegate void OGPromotionDel (string promotion_code, bool isSuceess, bool
 public interface IOGPromotion {
 	void Init ();
 	void Redeem (OGPromotionDel onRedeemComplete);
+}
+
+/// <summary>
+/// Promotion code redemption. Off in this game (OGKey.EnableOGPromotion), so TechMgr only creates
+/// it.
+/// </summary>
+public class OGPromotion : BasePlugin
+{
 }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Facebook.Unity.Canvas;
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;

@@ -21,4 +21,12 @@ namespace NOGCloudData
 		void PutMultipleUserData(Dictionary<string, string> data, PutMultipleUserDataDelegate onPutMultipleUserDataComplete);
 		void GetMultipleUserData(List<string> keys, GetMultipleUserDataDelegate onGetMultipleUserDataComplete);
 	}
+
+	/// <summary>
+	/// Player data kept in the cloud. Off in this game (OGKey.EnableOGCloudData), so TechMgr only
+	/// creates it and forwards its pauses.
+	/// </summary>
+	public class OGCloudData : BasePlugin
+	{
+	}
 }

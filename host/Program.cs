@@ -1,0 +1,97 @@
+// The start: does Unity's part and no more. It builds the boot scene as Unity would load it (a
+// GameMgr object with its Audios and Scenes children wired, blank placeholder clips, and an OGRoot
+// object), runs the frame loop for N seconds of game time, and delivers each --tap LABEL in order
+// to the Button whose Text reads LABEL. The log goes to standard output.
+//   dotnet run --project host -- [--seconds N] [--tap LABEL]...
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	const float TapWaitSeconds = 5f;
+
+	static int Main(string[] args)
+	{
+		float seconds = 10f;
+		var taps = new List<string>();
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--seconds" && i + 1 < args.Length) seconds = float.Parse(args[++i], CultureInfo.InvariantCulture);
+			else if (args[i] == "--tap" && i + 1 < args.Length) taps.Add(args[++i]);
+			else
+			{
+				Console.Error.WriteLine("usage: host [--seconds N] [--tap LABEL]...");
+				return 2;
+			}
+		}
+
+		Engine.Reset();
+		float end = Time.unscaledTime + seconds;
+		BootScene();
+		Engine.Step();
+		foreach (string label in taps)
+		{
+			Button button = null;
+			Engine.RunUntil(() => (button = FindButton(label)) != null, TapWaitSeconds);
+			if (button == null)
+			{
+				Console.WriteLine("[host] no button reads \"" + label + "\"");
+				continue;
+			}
+			Console.WriteLine("[host] tap \"" + label + "\"");
+			button.onClick.Invoke();
+			Engine.Step();
+		}
+		while (Time.unscaledTime < end) Engine.Step();
+		Engine.Pause(true);
+		return 0;
+	}
+
+	static Type GameType(string name)
+	{
+		return Type.GetType(name + ", Game");
+	}
+
+	/// <summary>The boot scene: GameMgr with Audios and Scenes children, then OGRoot, whose Awake starts the game.</summary>
+	public static void BootScene()
+	{
+		Type gameMgrType = GameType("GameMgr");
+		if (gameMgrType != null)
+		{
+			var gameMgr = new GameObject("GameMgr");
+			var audios = new GameObject("Audios");
+			audios.transform.SetParent(gameMgr.transform);
+			var scenes = new GameObject("Scenes");
+			scenes.transform.SetParent(gameMgr.transform);
+			Component audiosComponent = audios.AddComponent(GameType("Audios"));
+			foreach (FieldInfo field in audiosComponent.GetType().GetFields())
+			{
+				if (field.FieldType == typeof(AudioClip)) field.SetValue(audiosComponent, BlankClip(field.Name));
+				else if (field.FieldType == typeof(AudioClip[])) field.SetValue(audiosComponent, Enumerable.Range(0, 7).Select(i => BlankClip(field.Name + i)).ToArray());
+			}
+			Component manager = gameMgr.AddComponent(gameMgrType);
+			gameMgrType.GetField("Audios").SetValue(manager, audiosComponent);
+			gameMgrType.GetField("Scenes").SetValue(manager, scenes.AddComponent(GameType("Scenes")));
+		}
+		Type rootType = GameType("OGRoot");
+		if (rootType != null) new GameObject("OGRoot").AddComponent(rootType);
+	}
+
+	static AudioClip BlankClip(string name)
+	{
+		var clip = (AudioClip)Activator.CreateInstance(typeof(AudioClip), true);
+		clip.name = name;
+		return clip;
+	}
+
+	static Button FindButton(string label)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Button>()
+			.FirstOrDefault(b => b.GetComponentsInChildren<Text>().Any(t => t.text == label));
+	}
+}

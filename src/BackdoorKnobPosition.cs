@@ -1,0 +1,10 @@
+/// <summary>
+/// The screen corner where OGBackdoor shows its knob.
+/// </summary>
+public enum BackdoorKnobPosition
+{
+	TopRight,
+	TopLeft,
+	BottomRight,
+	BottomLeft,
+}

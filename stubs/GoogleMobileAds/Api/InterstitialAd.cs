@@ -1,0 +1,84 @@
+// Stand-in for the AdMob SDK (GoogleMobileAds): an interstitial ad (not the real SDK). Every load
+// with an ad unit id succeeds; a shown ad opens on a later frame and closes on the frame after.
+using System;
+using GoogleMobileAds.Common;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+	public class InterstitialAd
+	{
+		private readonly string m_adUnitId;
+		private bool m_loaded;
+		private bool m_destroyed;
+
+		public event EventHandler<EventArgs> OnAdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
+		public event EventHandler<EventArgs> OnAdClosed;
+
+		/// <summary>
+		/// Leaving the app follows a tap on the ad, which no one makes here, so this keeps no handler.
+		/// </summary>
+		public event EventHandler<EventArgs> OnAdLeavingApplication { add { } remove { } }
+
+		public InterstitialAd(string adUnitId)
+		{
+			m_adUnitId = adUnitId;
+		}
+
+		/// <summary>
+		/// OnAdLoaded on a later frame; OnAdFailedToLoad instead when the ad unit id is empty.
+		/// </summary>
+		public void LoadAd(AdRequest request)
+		{
+			if (m_destroyed)
+				return;
+			AdEventRunner.Later(() =>
+			{
+				if (m_destroyed)
+					return;
+				if (string.IsNullOrEmpty(m_adUnitId))
+				{
+					Debug.Log("[GoogleMobileAds stand-in] interstitial failed to load: no ad unit id");
+					OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid request: the ad unit id is empty" });
+					return;
+				}
+				m_loaded = true;
+				Debug.Log("[GoogleMobileAds stand-in] interstitial loaded (" + m_adUnitId + ")");
+				OnAdLoaded?.Invoke(this, EventArgs.Empty);
+			});
+		}
+
+		public bool IsLoaded()
+		{
+			return m_loaded;
+		}
+
+		/// <summary>
+		/// An ad is shown once: it must be loaded again before the next Show.
+		/// </summary>
+		public void Show()
+		{
+			if (m_destroyed || !m_loaded)
+				return;
+			m_loaded = false;
+			AdEventRunner.Later(() =>
+			{
+				Debug.Log("[GoogleMobileAds stand-in] interstitial opened (" + m_adUnitId + ")");
+				OnAdOpening?.Invoke(this, EventArgs.Empty);
+				AdEventRunner.Later(() =>
+				{
+					Debug.Log("[GoogleMobileAds stand-in] interstitial closed (" + m_adUnitId + ")");
+					OnAdClosed?.Invoke(this, EventArgs.Empty);
+				});
+			});
+		}
+
+		public void Destroy()
+		{
+			m_destroyed = true;
+			m_loaded = false;
+		}
+	}
+}

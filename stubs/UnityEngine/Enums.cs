@@ -1,0 +1,22 @@
+// Stand-in for Unity's platform enums (not the real engine), with Unity's values.
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		IPhonePlayer = 8,
+		Android = 11,
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork = 1,
+		ReachableViaLocalAreaNetwork = 2,
+	}
+
+	public enum TouchScreenKeyboardType
+	{
+		Default = 0,
+		NumberPad = 4,
+	}
+}

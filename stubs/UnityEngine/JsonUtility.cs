@@ -1,0 +1,16 @@
+// Stand-in for Unity's JsonUtility (not the real engine): hands on to System.Text.Json, reading
+// public fields.
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class JsonUtility
+	{
+		static readonly JsonSerializerOptions s_options = new JsonSerializerOptions { IncludeFields = true };
+
+		public static T FromJson<T>(string json)
+		{
+			return JsonSerializer.Deserialize<T>(json, s_options);
+		}
+	}
+}
