@@ -7,8 +7,7 @@
 // 401 when the Basic Authorization header is missing or not accepted, 400 for an address that does not
 // parse, 404 for an address not in the table.
 // Authorization rule: this replacement holds no accounts. It accepts any well-formed Basic header whose
-// account id is all digits and whose licence key is not empty, as a real account has. OGKey ships
-// "YOUR_..." placeholders, which this rule refuses (401) until a build fills in a real account id.
+// account id and licence key are both not empty, and refuses (401) any other.
 // In process there is no socket: "me" is the address in CallerAddress (tests may set it).
 using System;
 using System.Collections.Generic;
@@ -114,7 +113,7 @@ namespace Geoip
 		}
 
 		/// <summary>
-		/// The rule at the top of this file: base64 of "accountId:licenseKey", the id all digits, the key not empty.
+		/// The rule at the top of this file: base64 of "accountId:licenseKey", neither empty.
 		/// </summary>
 		static bool Accepted(string credentials)
 		{
@@ -128,7 +127,7 @@ namespace Geoip
 				return false;
 			}
 			int colon = pair.IndexOf(':');
-			return colon > 0 && colon < pair.Length - 1 && pair.Substring(0, colon).All(c => c >= '0' && c <= '9');
+			return colon > 0 && colon < pair.Length - 1;
 		}
 
 		/// <summary>

@@ -39,6 +39,11 @@ namespace UnityEngine
 		{
 			get { return m_bytes; }
 		}
+
+		public override string ToString()
+		{
+			return text;
+		}
 	}
 
 	public static class Resources

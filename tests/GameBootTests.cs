@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+public class GameBootTests : WorldTest, IDisposable
+{
+	void IDisposable.Dispose()
+	{
+		GameLayerTests.ResetStatics();
+		Dispose();
+	}
+
+	[Fact]
+	public void StartPatchesAnOldSaveAndSavesIt()
+	{
+		string file = Path.Combine(Application.persistentDataPath, "GameDb.json");
+		Directory.CreateDirectory(Application.persistentDataPath);
+		string levels = string.Join(",", Enumerable.Range(0, 30).Select(i => "{\"levelNumber\":" + i + "}"));
+		File.WriteAllText(file, "{\"gameDbSchemaVersion\":3,\"UnlockedLevel\":50,\"LiqueurOpen\":[0,0,0,0,0,0,0,0,0],\"levelList\":[" + levels + "]}");
+
+		StartGame();
+		Engine.Pause(true);
+
+		GameDb saved = JsonMapper.ToObject<GameDb>(File.ReadAllText(file));
+		Assert.Equal(4, saved.gameDbSchemaVersion);
+		Assert.Equal(Enumerable.Range(0, 90), saved.levelList.Select(l => l.levelNumber));
+		Assert.Equal(new[] { 2, 2, 2, 2, 2, 2, 0, 0, 0 }, saved.LiqueurOpen);
+	}
+
+	[Fact]
+	public void MissingHomeScenePrefabIsLoggedAndTheGameGoesOn()
+	{
+		StartGame();
+		Engine.Run(2f);
+
+		Assert.True(Logged("The Object you want to instantiate is null"));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<BaseScene>());
+		Assert.True(TechMgr.Stats.AccumAppTimeInSeconds >= 1);
+	}
+
+	[Fact]
+	public void GoToSceneShowsTheNewSceneBeforeRemovingTheOthers()
+	{
+		Resources.Add("Prefabs/Scenes/HomeScene", GameLayerTests.HomePrefab());
+		Resources.Add("Prefabs/Scenes/GameScene", GameLayerTests.GamePrefab());
+		StartGame();
+		Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<HomeScene>() != null, 1f);
+
+		GameMgr.Instance.Scenes.GoToScene<GameScene>();
+		Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameScene>() != null, 1f);
+		Assert.True(GameScene.instance.m_canvas.activeSelf);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeScene>());
+		Engine.Run(0.5f);
+
+		Assert.Null(UnityEngine.Object.FindObjectOfType<HomeScene>());
+	}
+}

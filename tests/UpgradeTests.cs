@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using Device;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The upgrade prompts at the start, on resume and through the backdoor's OGUpgrade section.
+/// </summary>
+public class UpgradeTests : WorldTest, IDisposable
+{
+	const string Store = "market://details?id=YOUR_ANDROID_PACKAGE_NAME";
+
+	public UpgradeTests()
+	{
+		NativeDevice.Clear();
+	}
+
+	void IDisposable.Dispose()
+	{
+		NativeDevice.Clear();
+		Dispose();
+	}
+
+	static void Tap(string label)
+	{
+		UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label).onClick.Invoke();
+		Engine.Step();
+	}
+
+	/// <summary>The user taps a button of the alert on screen.</summary>
+	static void TapAlert(string label)
+	{
+		Assert.True(NativeDevice.Tap(label));
+		Engine.Step();
+	}
+
+	[Fact]
+	public void ShippedValuesShowNoPrompt()
+	{
+		StartGame();
+		Engine.Run(0.5f);
+
+		Assert.Empty(NativeDevice.OpenAlerts);
+		Assert.False(Logged("[Device] Alert"));
+	}
+
+	[Fact]
+	public void NewerLatestVersionShowsTheOptionalAlert()
+	{
+		StartGame();
+		Tap("Backdoor");
+		Tap("Change Latest App Version to 2");
+
+		Tap("Check Option Upgrade");
+		Assert.Equal(new[] { "Later", "Update" }, NativeDevice.OpenAlerts.Single().Buttons);
+		TapAlert("Update");
+		Assert.Equal(new[] { Store }, NativeDevice.StoreOpenings);
+
+		Tap("Check Option Upgrade");
+		TapAlert("Later");
+		Assert.Empty(NativeDevice.OpenAlerts);
+		Assert.Single(NativeDevice.StoreOpenings);
+	}
+
+	[Fact]
+	public void CompulsoryVersionEqualToCurrentShowsTheCompulsoryAlert()
+	{
+		StartGame();
+		Tap("Backdoor");
+		Tap("Change Compulsory Upgrade App Version to {2.0}");
+		Tap("Change Current AppVersion to 2.0");
+
+		Tap("Check Compulsory Upgrade");
+		Assert.Equal(OGKey.CompulsoryUpgradeTitle, NativeDevice.OpenAlerts.Single().Title);
+		TapAlert("Update");
+
+		Assert.Equal(new[] { Store }, NativeDevice.StoreOpenings);
+	}
+
+	[Fact]
+	public void ResumeRunsOnlyTheCompulsoryCheck()
+	{
+		StartGame();
+		TechMgr.Remote.Config.OGUpgradeAndroidLatestAppVersion = "2.0";
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Assert.Empty(NativeDevice.OpenAlerts);
+
+		TechMgr.Remote.Config.OGUpgradeAndroidCompulsoryUpgradeAppVersion = "{1.0}";
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Assert.Equal(OGKey.CompulsoryUpgradeTitle, NativeDevice.OpenAlerts.Single().Title);
+	}
+
+	[Fact]
+	public void PrintCheckInfoPrintsTheCheck()
+	{
+		StartGame();
+		Tap("Backdoor");
+
+		Tap("Print Check Info");
+
+		Assert.True(Logged("Current Version:1.0\nlatest App Version:1.0\ncompulsory Upgrade App Version:{}"));
+	}
+}
