@@ -31,20 +31,20 @@ public static class Program
 		}
 
 		Engine.Reset();
+		// The device's user as the Facebook stand-in knows them: the player and two friends.
+		Facebook.Unity.FBGraph.SeedPlayer("100001", "Player");
+		Facebook.Unity.FBGraph.SeedFriend("100002", "Friend A");
+		Facebook.Unity.FBGraph.SeedFriend("100003", "Friend B", false);
 		float end = Time.unscaledTime + seconds;
 		BootScene();
 		Engine.Step();
 		foreach (string label in taps)
 		{
+			// A button of the game's UI, else one of a device alert (or the keyboard's Done).
 			Button button = null;
-			Engine.RunUntil(() => (button = FindButton(label)) != null, TapWaitSeconds);
-			if (button == null)
-			{
-				Console.WriteLine("[host] no button reads \"" + label + "\"");
-				continue;
-			}
-			Console.WriteLine("[host] tap \"" + label + "\"");
-			button.onClick.Invoke();
+			bool tapped = Engine.RunUntil(() => (button = FindButton(label)) != null || Device.NativeDevice.Tap(label), TapWaitSeconds);
+			Console.WriteLine(tapped ? "[host] tap \"" + label + "\"" : "[host] no button reads \"" + label + "\"");
+			if (button != null) button.onClick.Invoke();
 			Engine.Step();
 		}
 		while (Time.unscaledTime < end) Engine.Step();

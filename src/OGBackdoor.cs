@@ -103,6 +103,10 @@ public class OGBackdoor : BasePlugin
 	public void AddTitle(string title)
 	{
 		Text text = CreateText(m_menu.transform, "Title", title);
+		if (m_logEnabled)
+		{
+			Debug.Log("[OGBackdoor] Section " + title);
+		}
 		PlaceRow(text.gameObject, RowHeight);
 	}
 
@@ -146,11 +150,19 @@ public class OGBackdoor : BasePlugin
 		if (m_isAuthorized)
 		{
 			m_menu.SetActive(!m_menu.activeSelf);
+			if (m_logEnabled)
+			{
+				Debug.Log(m_menu.activeSelf ? "[OGBackdoor] Menu shown" : "[OGBackdoor] Menu hidden");
+			}
 			return;
 		}
 
 		m_isAuthorized = true;
 		m_menu.SetActive(true);
+		if (m_logEnabled)
+		{
+			Debug.Log("[OGBackdoor] Authorized, menu shown");
+		}
 		if (m_onBackdoorAuthorized != null)
 		{
 			m_onBackdoorAuthorized();

@@ -192,7 +192,6 @@ public class EndlessTests : WorldTest, IDisposable
 		GameScene.GameOver = true;
 		GlassBallInfinity.gamePoint = 0;
 		GlassBallInfinity.extraLife = 0;
-		System.IO.File.AppendAllLines("/tmp/endless-log.txt", Log);
 		base.Dispose();
 	}
 

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Device;
 using UnityEngine;
@@ -8,20 +7,9 @@ using Xunit;
 /// <summary>
 /// The upgrade prompts at the start, on resume and through the backdoor's OGUpgrade section.
 /// </summary>
-public class UpgradeTests : WorldTest, IDisposable
+public class UpgradeTests : WorldTest
 {
 	const string Store = "market://details?id=YOUR_ANDROID_PACKAGE_NAME";
-
-	public UpgradeTests()
-	{
-		NativeDevice.Clear();
-	}
-
-	void IDisposable.Dispose()
-	{
-		NativeDevice.Clear();
-		Dispose();
-	}
 
 	static void Tap(string label)
 	{

@@ -18,6 +18,8 @@ public abstract class WorldTest : IDisposable
 	protected WorldTest()
 	{
 		Engine.Reset();
+		Facebook.Unity.FBGraph.Reset();
+		Device.NativeDevice.Clear();
 		Application.persistentDataPath = Path.Combine(Folder, "persistent");
 		Application.temporaryCachePath = Path.Combine(Folder, "cache");
 		Debug.Logged += (type, text) => Log.Add(text);
