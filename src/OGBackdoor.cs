@@ -13,24 +13,9 @@ public class OGBackdoor : BasePlugin
 	public delegate void OnBackdoorAuthorizedDelegate();
 
 	/// <summary>
-	/// Raised on the first tap on the knob. A handler already added is not added again (GameMgr.Init
-	/// adds its own on every run, TechMgr.Init adds it too), so each section shows once, where its
-	/// handler was first added.
+	/// Raised on the first tap on the knob; each handler adds its section, in the order added.
 	/// </summary>
-	public event OnBackdoorAuthorizedDelegate onBackdoorAuthorizedDelegate
-	{
-		add
-		{
-			if (m_onBackdoorAuthorized == null || System.Array.IndexOf(m_onBackdoorAuthorized.GetInvocationList(), value) < 0)
-			{
-				m_onBackdoorAuthorized += value;
-			}
-		}
-		remove
-		{
-			m_onBackdoorAuthorized -= value;
-		}
-	}
+	public OnBackdoorAuthorizedDelegate onBackdoorAuthorizedDelegate;
 
 	private const string KnobLabel = "Backdoor";
 	private const float KnobWidth = 160f;
@@ -47,7 +32,6 @@ public class OGBackdoor : BasePlugin
 	private Text m_status;
 	private float m_nextRowY;
 	private bool m_isAuthorized;
-	private OnBackdoorAuthorizedDelegate m_onBackdoorAuthorized;
 
 	public override void Init()
 	{
@@ -163,9 +147,9 @@ public class OGBackdoor : BasePlugin
 		{
 			Debug.Log("[OGBackdoor] Authorized, menu shown");
 		}
-		if (m_onBackdoorAuthorized != null)
+		if (onBackdoorAuthorizedDelegate != null)
 		{
-			m_onBackdoorAuthorized();
+			onBackdoorAuthorizedDelegate();
 		}
 	}
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Device;
 using Facebook.Unity;
 using UnityEngine;
@@ -63,7 +64,7 @@ public class FacebookTests : WorldTest
 		Assert.Equal("Ann", saved.me.firstName);
 		Assert.Equal("11", saved.friends.Single().id);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Facebook", "11.jpg")));
-		Assert.NotNull(TechMgr.Facebook.GetSpriteOfUserPicture("11"));
+		Assert.Equal(200, TechMgr.Facebook.GetSpriteOfUserPicture("11").texture.width);
 	}
 
 	[Fact]
@@ -148,7 +149,6 @@ public class FacebookTests : WorldTest
 		Assert.Equal("send", FBGraph.SentRequests.Single().ActionType);
 		// The received gift, the answered ask and the invite are all deleted from the service.
 		Assert.True(Engine.RunUntil(() => FBGraph.AppRequests.Count == 0, 1f));
-		File.WriteAllLines("/tmp/fb2log-req.txt", Log);
 	}
 
 	[Fact]
@@ -175,7 +175,9 @@ public class FacebookTests : WorldTest
 		TechMgr.Facebook.ShareCustomImage("", "title", "description", "http://www.google.com", "/tmp/shot.png");
 		Assert.True(Engine.RunUntil(() => Logged("[OGGoogleStorage].PostFileToServer: called"), 1f));
 		Assert.StartsWith("https://storage.googleapis.com/ogfacebook/", FBGraph.Posts.Single().Picture);
-		Engine.Run(1f); File.WriteAllLines("/tmp/fb2log-img.txt", Log);
+		// The upload cannot finish without the service account's key: free the share for later tests.
+		foreach (string name in new[] { "serverImageFileName", "localImageFilePath" })
+			typeof(TechExtension).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
 	}
 
 	[Fact]
@@ -187,9 +189,10 @@ public class FacebookTests : WorldTest
 		Assert.False(Result());
 
 		ReadLogin();
+		FBGraph.SeedScore("10", 300);
 		FBGraph.FailNext();
-		TechMgr.Facebook.Share("11", "title", "description", "http://www.google.com", "", OnResult);
+		TechMgr.Facebook.ScoreGetMeAndFriends(OnResult);
 		Assert.False(Result());
-		Assert.Empty(FBGraph.Posts);
+		Assert.Equal(0, TechMgr.Facebook.Db.me.score);
 	}
 }

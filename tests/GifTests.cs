@@ -59,12 +59,10 @@ public class GifTests : WorldTest
 		StartGame();
 		Tap("Backdoor");
 		RecordAndSave(0.5f);
-		bool saved = false;
 
-		TechMgr.GIF.Save(() => saved = true, "Again", "t1", "t2", "t3");
+		Tap("Save GIF");
 		Engine.Run(0.5f);
 
-		Assert.False(saved);
 		Assert.Single(SavedFiles());
 		Assert.Single(TechMgr.Datastore.GetModel<AnalyticsAutoDB>().GIFDataList);
 	}

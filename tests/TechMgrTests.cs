@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TechMgrTests : WorldTest
@@ -28,5 +29,39 @@ public class TechMgrTests : WorldTest
 		Assert.Equal(guid, TechMgr.Stats.db.userGuid);
 		Assert.Equal(2, TechMgr.Stats.db.numOfSessions);
 		Assert.Equal(7, TechMgr.Datastore.GameDb.UnlockedLevel);
+	}
+
+	static Button Button(string label)
+	{
+		return Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label);
+	}
+
+	[Fact]
+	public void KnobOpensTheMenuWithASectionForGameMgrAndEachEnabledPluginAndButtonsRun()
+	{
+		StartGame();
+
+		Button("Backdoor").onClick.Invoke();
+
+		string[] titles = Object.FindObjectsOfType<Text>().Select(t => t.text).Where(t => t.StartsWith("[ ")).ToArray();
+		Assert.Equal(new[] { "[ GameMgr ]", "[ OGTuner ]", "[ OGAnalytics ]", "[ OGAd ]", "[ OGGeoip ]", "[ OGGIF ]",
+			"[ OGGoogleStorage ]", "[ OGUpgrade ]", "[ OGFacebook ]" }, titles);
+		Button("Test").onClick.Invoke();
+		Assert.Contains("Test", Log);
+	}
+
+	[Fact]
+	public void AnalyticsPostReachesTheServerWithWhatTheGameRecorded()
+	{
+		AnalyticsServer.AnalyticsStandInServer.Clear();
+		StartGame();
+		TechMgr.Datastore.GameDb.UnlockedLevel = 42;
+
+		TechMgr.AnalyticsServer.PostDataToServer();
+		Engine.Step();
+
+		string post = Assert.Single(AnalyticsServer.AnalyticsStandInServer.Posts);
+		Assert.Contains(TechMgr.Stats.db.userGuid, post);
+		Assert.Contains("\"UnlockedLevel\":42", post);
 	}
 }
