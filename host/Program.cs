@@ -44,7 +44,15 @@ public static class Program
 			Button button = null;
 			bool tapped = Engine.RunUntil(() => (button = FindButton(label)) != null || Device.NativeDevice.Tap(label), TapWaitSeconds);
 			Console.WriteLine(tapped ? "[host] tap \"" + label + "\"" : "[host] no button reads \"" + label + "\"");
-			if (button != null) button.onClick.Invoke();
+			try
+			{
+				if (button != null) button.onClick.Invoke();
+			}
+			catch (Exception e)
+			{
+				// As Unity's event system does, an exception in a tap's handler is logged and the loop goes on.
+				Debug.LogException(e);
+			}
 			Engine.Step();
 		}
 		while (Time.unscaledTime < end) Engine.Step();

@@ -428,6 +428,8 @@ public class GameScene : BaseScene
 		LeanTween.moveY(HomeSceneBlockImage, 0, 500.0f / 1000).setEase(LeanTweenType.easeOutSine);
 		yield return new WaitForSeconds(500.0f / 1000);
 
+		// Home leads back to the level menu, also after an endless run.
+		isInLevelMode = true;
 		(Singleton<GameMgr>.Instance).Scenes.GoToScene<HomeScene>();
 
 	}

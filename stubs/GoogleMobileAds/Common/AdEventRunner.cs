@@ -45,11 +45,6 @@ namespace GoogleMobileAds.Common
 				s_current.m_showing.Remove(view);
 		}
 
-		internal static bool IsShowing(object view)
-		{
-			return s_current != null && s_current.m_showing.Contains(view);
-		}
-
 		internal static List<T> Showing<T>()
 		{
 			var showing = new List<T>();
