@@ -60,41 +60,30 @@ public static class Program
 		return 0;
 	}
 
-	static Type GameType(string name)
-	{
-		return Type.GetType(name + ", Game");
-	}
-
 	/// <summary>The boot scene: GameMgr with Audios and Scenes children, then OGRoot, whose Awake starts the game.</summary>
 	public static void BootScene()
 	{
-		Type gameMgrType = GameType("GameMgr");
-		if (gameMgrType != null)
+		var gameMgr = new GameObject("GameMgr");
+		var audios = new GameObject("Audios");
+		audios.transform.SetParent(gameMgr.transform);
+		var scenes = new GameObject("Scenes");
+		scenes.transform.SetParent(gameMgr.transform);
+		Audios clips = audios.AddComponent<Audios>();
+		// Blank placeholder clips in every slot (the art is not part of this repository).
+		foreach (FieldInfo field in typeof(Audios).GetFields())
 		{
-			var gameMgr = new GameObject("GameMgr");
-			var audios = new GameObject("Audios");
-			audios.transform.SetParent(gameMgr.transform);
-			var scenes = new GameObject("Scenes");
-			scenes.transform.SetParent(gameMgr.transform);
-			Component audiosComponent = audios.AddComponent(GameType("Audios"));
-			foreach (FieldInfo field in audiosComponent.GetType().GetFields())
-			{
-				if (field.FieldType == typeof(AudioClip)) field.SetValue(audiosComponent, BlankClip(field.Name));
-				else if (field.FieldType == typeof(AudioClip[])) field.SetValue(audiosComponent, Enumerable.Range(0, 7).Select(i => BlankClip(field.Name + i)).ToArray());
-			}
-			Component manager = gameMgr.AddComponent(gameMgrType);
-			gameMgrType.GetField("Audios").SetValue(manager, audiosComponent);
-			gameMgrType.GetField("Scenes").SetValue(manager, scenes.AddComponent(GameType("Scenes")));
+			if (field.FieldType == typeof(AudioClip)) field.SetValue(clips, BlankClip(field.Name));
+			else if (field.FieldType == typeof(AudioClip[])) field.SetValue(clips, Enumerable.Range(0, 7).Select(i => BlankClip(field.Name + i)).ToArray());
 		}
-		Type rootType = GameType("OGRoot");
-		if (rootType != null) new GameObject("OGRoot").AddComponent(rootType);
+		GameMgr manager = gameMgr.AddComponent<GameMgr>();
+		manager.Audios = clips;
+		manager.Scenes = scenes.AddComponent<Scenes>();
+		new GameObject("OGRoot").AddComponent<OGRoot>();
 	}
 
 	static AudioClip BlankClip(string name)
 	{
-		var clip = (AudioClip)Activator.CreateInstance(typeof(AudioClip), true);
-		clip.name = name;
-		return clip;
+		return AudioClip.Create(name, 1, 1, 44100, false);
 	}
 
 	static Button FindButton(string label)

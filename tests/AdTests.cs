@@ -1,7 +1,5 @@
-using System.Linq;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -9,19 +7,6 @@ using Xunit;
 /// </summary>
 public class AdTests : WorldTest
 {
-	/// <summary>Starts the game and opens the backdoor menu.</summary>
-	void OpenBackdoor()
-	{
-		StartGame();
-		Tap("Backdoor");
-	}
-
-	static void Tap(string label)
-	{
-		Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label).onClick.Invoke();
-		Engine.Step();
-	}
-
 	[Fact]
 	public void InterstitialLoadsShowsAndCloses()
 	{
@@ -81,16 +66,8 @@ public class AdTests : WorldTest
 	[Fact]
 	public void VideoWithoutUnitIdFailsToLoad()
 	{
-		string unitId = OGKey.OGAdAndroidVideoUnitId;
 		OGKey.OGAdAndroidVideoUnitId = string.Empty;
-		try
-		{
-			OpenBackdoor();
-		}
-		finally
-		{
-			OGKey.OGAdAndroidVideoUnitId = unitId;
-		}
+		OpenBackdoor();
 		string failure = null;
 		TechMgr.Ad.OnVideoFailedToLoad += s => failure = s;
 

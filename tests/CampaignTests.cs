@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Reflection;
 using AnalyticsServer;
@@ -11,7 +10,7 @@ using Xunit;
 /// Campaign play in the game scene. The scene and level prefabs are engine scenes, so the helper at
 /// the end builds the objects their code reads, and the tests send the taps and contacts Unity would.
 /// </summary>
-public class CampaignTests : WorldTest, IDisposable
+public class CampaignTests : WorldTest
 {
 	static GameDb Db { get { return TechMgr.Datastore.GameDb; } }
 
@@ -179,7 +178,7 @@ public class CampaignTests : WorldTest, IDisposable
 
 		scene.GoHome();
 		Engine.Run(1f);
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeScene>());
+		Assert.NotNull(Object.FindObjectOfType<HomeScene>());
 		Assert.True(scene == null);
 	}
 
@@ -190,7 +189,7 @@ public class CampaignTests : WorldTest, IDisposable
 		GameScene.isInLevelMode = false; // as an endless run leaves it
 		GameScene.instance.GoHome();
 		Engine.Run(1f);
-		Singleton<GameMgr>.Instance.Scenes.GoToScene<GameScene>();
+		GameMgr.Instance.Scenes.GoToScene<GameScene>();
 		Engine.Run(1f);
 
 		Assert.True(GameScene.instance.CreateLevelPoint.activeSelf);
@@ -199,25 +198,15 @@ public class CampaignTests : WorldTest, IDisposable
 
 	// ---- the game as the engine scenes hold it ----
 
-	/// <summary>The game's statics these tests change, back as a new start of the app has them.</summary>
-	public new void Dispose()
-	{
-		GameScene.isInLevelMode = GameScene.GameOver = true;
-		GameScene.attempNumber = 0;
-		CreateLevel.ifLevelUpStall = false;
-		base.Dispose();
-	}
-
 	/// <summary>Boots the game with the saved progress and opens the game scene, as the home screen's play does.</summary>
 	void OpenGameScene(int unlockedLevel)
 	{
-		GameScene.isInLevelMode = true;
 		Resources.Add("Prefabs/Scenes/HomeScene", HomeScenePrefab());
 		Resources.Add("Prefabs/Scenes/GameScene", GameScenePrefab());
 		StartGame();
 		Engine.Run(0.5f);
 		Db.UnlockedLevel = unlockedLevel;
-		Singleton<GameMgr>.Instance.Scenes.GoToScene<GameScene>();
+		GameMgr.Instance.Scenes.GoToScene<GameScene>();
 		Engine.Run(1f);
 	}
 
@@ -262,13 +251,6 @@ public class CampaignTests : WorldTest, IDisposable
 		bar.SendMessage("OnTriggerEnter2D", GlassBall.instance.GetComponent<Collider2D>());
 		Land(bar.transform.parent.gameObject);
 		Engine.Run(0.4f);
-	}
-
-	static GameObject HomeScenePrefab()
-	{
-		GameObject root = Node("HomeScene", null, typeof(Canvas));
-		Wire(root.AddComponent<HomeScene>()).m_canvas = root;
-		return root;
 	}
 
 	static GameObject GameScenePrefab()
@@ -357,16 +339,6 @@ public class CampaignTests : WorldTest, IDisposable
 		return Template(root);
 	}
 
-	/// <summary>A new object with its components; without a parent it is a prefab root, kept inactive so nothing wakes while it is built.</summary>
-	static GameObject Node(string name, GameObject parent, params Type[] components)
-	{
-		var go = new GameObject(name);
-		if (parent == null) go.SetActive(false);
-		else go.transform.SetParent(parent.transform, false);
-		foreach (Type type in components) go.AddComponent(type);
-		return go;
-	}
-
 	/// <summary>Gives each GameObject field (or array) the component leaves empty a child of that name with an Image and a Text, as the prefab wires its parts.</summary>
 	static T Wire<T>(T component, int arrayLength = 2) where T : Component
 	{
@@ -376,12 +348,5 @@ public class CampaignTests : WorldTest, IDisposable
 			else if (field.FieldType == typeof(GameObject[])) field.SetValue(component, Enumerable.Range(0, arrayLength).Select(i => Node(field.Name + i, component.gameObject, typeof(Image), typeof(Text))).ToArray());
 		}
 		return component;
-	}
-
-	/// <summary>Takes a built prefab out of the world, as a template to instantiate.</summary>
-	static GameObject Template(GameObject root)
-	{
-		Resources.Add("Test/" + root.name + root.GetInstanceID(), root);
-		return root;
 	}
 }

@@ -11,12 +11,8 @@ using Xunit;
 /// the repository, so StartEndless builds the objects their code reads, wired as the prefabs would
 /// hold them, and the tests send the collisions and taps Unity would.
 /// </summary>
-public class EndlessTests : WorldTest, IDisposable
+public class EndlessTests : WorldTest
 {
-	readonly int bossStartAt = Tuner.BossStartAt, rocketRate = Tuner.RocketRate, springRate = Tuner.SpringRate;
-	readonly float cupTime = Tuner.PlayerCupTime, fastTime = Tuner.PlayerCupFastTime;
-	int prefabs;
-
 	[Fact]
 	public void StartingBuildsTheLevelPlansGiftsAndBuildsTheFirstFloorsWithItsBoss()
 	{
@@ -38,6 +34,7 @@ public class EndlessTests : WorldTest, IDisposable
 	[Fact]
 	public void LandingInTheNextCupSpeedsUpScoresShowsTheNewHighAndCombosEarnUpToThreeLives()
 	{
+		float cupTime = Tuner.PlayerCupTime;
 		StartEndless(3);
 		Land(0);
 		for (int floor = 1; floor <= 20; floor++)
@@ -72,7 +69,7 @@ public class EndlessTests : WorldTest, IDisposable
 		Engine.Run(4f);
 
 		Assert.Equal(4 + floors, BuildInfinity.instance.cupList.Count);
-		Assert.Contains(Singleton<GameMgr>.Instance.Audios.GetComponent<AudioSource>().playedClips, clip => clip.name == (item == "Rocket" ? "Rocket" : "Balloon"));
+		Assert.Contains(GameMgr.Instance.Audios.GetComponent<AudioSource>().playedClips, clip => clip.name == (item == "Rocket" ? "Rocket" : "Balloon"));
 		Land(BuildInfinity.instance.cupList.Count - 3);
 		Assert.Equal(2 + floors - 1, GlassBallInfinity.gamePoint);
 	}
@@ -110,8 +107,8 @@ public class EndlessTests : WorldTest, IDisposable
 		StartEndless(0);
 		Land(0);
 		Shoot();
-		GameObject group = N("StarGroup", GlassBallInfinity.instance.World);
-		GameObject star = N("ComboStar", N("Star", group), "ComboStar");
+		GameObject group = UiNode("StarGroup", GlassBallInfinity.instance.World);
+		GameObject star = UiNode("ComboStar", UiNode("Star", group), "ComboStar");
 		star.AddComponent<ComboStar>();
 		Touch(star.AddComponent<CircleCollider2D>());
 		Engine.Run(0.5f);
@@ -122,7 +119,7 @@ public class EndlessTests : WorldTest, IDisposable
 		Engine.Run(0.5f);
 		Assert.Equal(0f, star.transform.localScale.x);
 		Assert.Equal(GlassBallInfinity.instance.transform.parent, group.transform.parent);
-		Assert.Contains(Singleton<GameMgr>.Instance.Audios.GetComponent<AudioSource>().playedClips, clip => clip.name == "Score");
+		Assert.Contains(GameMgr.Instance.Audios.GetComponent<AudioSource>().playedClips, clip => clip.name == "Score");
 	}
 
 	[Fact]
@@ -181,20 +178,6 @@ public class EndlessTests : WorldTest, IDisposable
 		Assert.True(floor0 == null && spring == null);
 	}
 
-	public new void Dispose()
-	{
-		Tuner.BossStartAt = bossStartAt;
-		Tuner.RocketRate = rocketRate;
-		Tuner.SpringRate = springRate;
-		Tuner.PlayerCupTime = cupTime;
-		Tuner.PlayerCupFastTime = fastTime;
-		GameScene.isInLevelMode = true;
-		GameScene.GameOver = true;
-		GlassBallInfinity.gamePoint = 0;
-		GlassBallInfinity.extraLife = 0;
-		base.Dispose();
-	}
-
 	/// <summary>The ball lands in the cup of the floor (the collision Unity sends); no frame runs, as a tap may come at once.</summary>
 	static void Land(int floor)
 	{
@@ -235,9 +218,9 @@ public class EndlessTests : WorldTest, IDisposable
 	{
 		StartGame();
 		TechMgr.Datastore.GameDb.endlessHighestScore = best;
-		N("Tuner", null).AddComponent<Tuner>();
+		new GameObject("Tuner").AddComponent<Tuner>();
 		GameScene.isInLevelMode = false;
-		GameScene scene = N("GameScene", null).AddComponent<GameScene>();
+		GameScene scene = new GameObject("GameScene").AddComponent<GameScene>();
 		Wire(scene, "UIObjects TopLevelText TopTryText ShootButton ExtraLifeCircleRainbow NewHighLight NewHighText HeartGroup ExtraLifeHeart ExtraLifeCircle ExtraLifeEmptyHeart ExtraLifeLittleHeart RetryButton CreateEndlessPoint");
 		scene.ShootButton.AddComponent<EventTrigger>();
 		scene.CreateEndlessPoint.SetActive(false);
@@ -246,7 +229,7 @@ public class EndlessTests : WorldTest, IDisposable
 		create.FloorPrefab = Enumerable.Range(0, 9).Select(FloorPrefab).ToArray();
 		create.InfinityLevel = Prefab("InfinityLevel", level =>
 		{
-			GlassBallInfinity ball = N("GlassBall", level, "GlassBall").AddComponent<GlassBallInfinity>();
+			GlassBallInfinity ball = UiNode("GlassBall", level, "GlassBall").AddComponent<GlassBallInfinity>();
 			ball.gameObject.AddComponent<Rigidbody2D>();
 			ball.gameObject.AddComponent<CircleCollider2D>();
 			Wire(ball, "Hand LightImage GlassBallImage ComboTextOnBall");
@@ -254,12 +237,12 @@ public class EndlessTests : WorldTest, IDisposable
 			ball.LuckyText = Prefab("LuckyText");
 			ball.StarPartical = Prefab("StarPartical");
 			HandSmoke smoke = ball.Hand.AddComponent<HandSmoke>();
-			smoke.ParticalSpot = N("Spot", ball.Hand);
+			smoke.ParticalSpot = UiNode("Spot", ball.Hand);
 			smoke.SmokePartical = Prefab("Smoke");
-			ball.World = N("World", level);
-			BuildInfinity build = N("Builder", ball.World).AddComponent<BuildInfinity>();
+			ball.World = UiNode("World", level);
+			BuildInfinity build = UiNode("Builder", ball.World).AddComponent<BuildInfinity>();
 			Wire(build, "TheWindZone", 12);
-			DarkAreaBar dark = N("DarkArea", level).AddComponent<DarkAreaBar>();
+			DarkAreaBar dark = UiNode("DarkArea", level).AddComponent<DarkAreaBar>();
 			Wire(dark, "DarkAreaImage");
 			build.DarkArea = dark.gameObject;
 			build.DarkAreaImage = dark.DarkAreaImage;
@@ -286,19 +269,19 @@ public class EndlessTests : WorldTest, IDisposable
 	/// A floor prefab: FloorData on the group, its cup (PlayerCup off until the ball lands in it, a
 	/// bottom collider) and its floor.
 	/// </summary>
-	GameObject FloorPrefab(int type)
+	static GameObject FloorPrefab(int type)
 	{
 		return Prefab("Floor" + type, group =>
 		{
 			FloorData data = group.AddComponent<FloorData>();
 			Wire(data, "Cup FloorText DoubleFloorText SpecialObj CupImage");
 			data.Cup.tag = "Cup";
-			N("Buttom", data.Cup, type == 0 ? "FirstCupButtom" : "CupButtom").AddComponent<BoxCollider2D>();
+			UiNode("Buttom", data.Cup, type == 0 ? "FirstCupButtom" : "CupButtom").AddComponent<BoxCollider2D>();
 			PlayerCup cup = data.Cup.AddComponent<PlayerCup>();
 			cup.enabled = false;
 			cup.ifFirst = type == 0;
 			Wire(cup, "LevelText EnableBar");
-			cup.Floor = N("Floor", group, "Floor");
+			cup.Floor = UiNode("Floor", group, "Floor");
 			cup.Floor.AddComponent<BoxCollider2D>();
 			Floor floor = cup.Floor.AddComponent<Floor>();
 			Wire(floor, "LeftFallFloorGroup RightFallFloorGroup LeftFallFloor RightFallFloor", 2);
@@ -308,28 +291,24 @@ public class EndlessTests : WorldTest, IDisposable
 
 	static GameObject Item(GameObject group, string tag)
 	{
-		GameObject item = N(tag, group, tag);
+		GameObject item = UiNode(tag, group, tag);
 		item.AddComponent<CircleCollider2D>();
 		return item;
 	}
 
 	/// <summary>A template outside the world, as a prefab asset; it is built inactive so nothing wakes.</summary>
-	GameObject Prefab(string name, Action<GameObject> build = null)
+	static GameObject Prefab(string name, Action<GameObject> build = null)
 	{
-		GameObject root = N(name, null);
-		root.SetActive(false);
+		GameObject root = UiNode(name, null);
 		build?.Invoke(root);
-		Resources.Add("EndlessTests/" + name + prefabs++, root);
-		return root;
+		return Template(root);
 	}
 
 	/// <summary>A UI object (Image and Text) under the parent.</summary>
-	static GameObject N(string name, GameObject parent, string tag = "Untagged")
+	static GameObject UiNode(string name, GameObject parent, string tag = "Untagged")
 	{
-		var node = new GameObject(name) { tag = tag };
-		node.transform.SetParent(parent?.transform);
-		node.AddComponent<Image>();
-		node.AddComponent<Text>();
+		GameObject node = Node(name, parent, typeof(Image), typeof(Text));
+		node.tag = tag;
 		return node;
 	}
 
@@ -339,8 +318,8 @@ public class EndlessTests : WorldTest, IDisposable
 		foreach (string name in fields.Split(' '))
 		{
 			FieldInfo field = component.GetType().GetField(name);
-			field.SetValue(component, field.FieldType == typeof(GameObject) ? N(name, component.gameObject)
-				: (object)Enumerable.Range(0, count).Select(i => N(name + i, component.gameObject)).ToArray());
+			field.SetValue(component, field.FieldType == typeof(GameObject) ? UiNode(name, component.gameObject)
+				: (object)Enumerable.Range(0, count).Select(i => UiNode(name + i, component.gameObject)).ToArray());
 		}
 	}
 }

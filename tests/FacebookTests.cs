@@ -1,10 +1,8 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Device;
 using Facebook.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -20,14 +18,12 @@ public class FacebookTests : WorldTest
 		m_result = isSuccess;
 	}
 
-	/// <summary>Seeds the graph, starts the game and opens the backdoor menu.</summary>
-	void OpenBackdoor()
+	/// <summary>Seeds the graph: the player, a friend who plays and one who does not.</summary>
+	public FacebookTests()
 	{
 		FBGraph.SeedPlayer("10", "Ann Lee");
 		FBGraph.SeedFriend("11", "Bob Ray");
 		FBGraph.SeedFriend("12", "Cy Dee", false);
-		StartGame();
-		Tap("Backdoor");
 	}
 
 	/// <summary>Taps "Read Login" and waits for the profile request and the picture downloads.</summary>
@@ -36,12 +32,6 @@ public class FacebookTests : WorldTest
 		Tap("Read Login");
 		Assert.True(Engine.RunUntil(() => TechMgr.Facebook.Db.friends.Count > 0
 			&& TechMgr.Facebook.Db.friends.All(f => f.pictureStatus == PictureStatus.Available), 3f));
-	}
-
-	static void Tap(string label)
-	{
-		Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label).onClick.Invoke();
-		Engine.Step();
 	}
 
 	/// <summary>Waits for the next callback's answer.</summary>
@@ -172,12 +162,9 @@ public class FacebookTests : WorldTest
 		ReadLogin();
 		TechMgr.GoogleStorage.LogEnabled = true;
 
-		TechMgr.Facebook.ShareCustomImage("", "title", "description", "http://www.google.com", "/tmp/shot.png");
+		TechMgr.Facebook.ShareCustomImage("", "title", "description", "http://www.google.com", Path.Combine(Folder, "shot.png"));
 		Assert.True(Engine.RunUntil(() => Logged("[OGGoogleStorage].PostFileToServer: called"), 1f));
 		Assert.StartsWith("https://storage.googleapis.com/ogfacebook/", FBGraph.Posts.Single().Picture);
-		// The upload cannot finish without the service account's key: free the share for later tests.
-		foreach (string name in new[] { "serverImageFileName", "localImageFilePath" })
-			typeof(TechExtension).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, string.Empty);
 	}
 
 	[Fact]

@@ -1,23 +1,15 @@
-using System;
 using System.IO;
 using System.Linq;
 using LitJson;
 using UnityEngine;
 using Xunit;
 
-public class GameBootTests : WorldTest, IDisposable
+public class GameBootTests : WorldTest
 {
-	void IDisposable.Dispose()
-	{
-		GameLayerTests.ResetStatics();
-		Dispose();
-	}
-
 	[Fact]
 	public void StartPatchesAnOldSaveAndSavesIt()
 	{
 		string file = Path.Combine(Application.persistentDataPath, "GameDb.json");
-		Directory.CreateDirectory(Application.persistentDataPath);
 		string levels = string.Join(",", Enumerable.Range(0, 30).Select(i => "{\"levelNumber\":" + i + "}"));
 		File.WriteAllText(file, "{\"gameDbSchemaVersion\":3,\"UnlockedLevel\":50,\"LiqueurOpen\":[0,0,0,0,0,0,0,0,0],\"levelList\":[" + levels + "]}");
 
@@ -37,24 +29,24 @@ public class GameBootTests : WorldTest, IDisposable
 		Engine.Run(2f);
 
 		Assert.True(Logged("The Object you want to instantiate is null"));
-		Assert.Null(UnityEngine.Object.FindObjectOfType<BaseScene>());
+		Assert.Null(Object.FindObjectOfType<BaseScene>());
 		Assert.True(TechMgr.Stats.AccumAppTimeInSeconds >= 1);
 	}
 
 	[Fact]
 	public void GoToSceneShowsTheNewSceneBeforeRemovingTheOthers()
 	{
-		Resources.Add("Prefabs/Scenes/HomeScene", GameLayerTests.HomePrefab());
-		Resources.Add("Prefabs/Scenes/GameScene", GameLayerTests.GamePrefab());
+		Resources.Add("Prefabs/Scenes/HomeScene", HomeScenePrefab());
+		Resources.Add("Prefabs/Scenes/GameScene", GameSceneCanvasPrefab());
 		StartGame();
-		Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<HomeScene>() != null, 1f);
+		Engine.RunUntil(() => Object.FindObjectOfType<HomeScene>() != null, 1f);
 
 		GameMgr.Instance.Scenes.GoToScene<GameScene>();
-		Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameScene>() != null, 1f);
+		Engine.RunUntil(() => Object.FindObjectOfType<GameScene>() != null, 1f);
 		Assert.True(GameScene.instance.m_canvas.activeSelf);
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<HomeScene>());
+		Assert.NotNull(Object.FindObjectOfType<HomeScene>());
 		Engine.Run(0.5f);
 
-		Assert.Null(UnityEngine.Object.FindObjectOfType<HomeScene>());
+		Assert.Null(Object.FindObjectOfType<HomeScene>());
 	}
 }

@@ -1,24 +1,12 @@
-using System;
-using System.Linq;
 using Geoip;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
 /// Country detection at the start, answered by the GeoIP replacement, then from GeoipDb.
 /// </summary>
-public class GeoipTests : WorldTest, IDisposable
+public class GeoipTests : WorldTest
 {
-	readonly string m_licenseKey = OGKey.OGGeoipLicenseKey;
-
-	void IDisposable.Dispose()
-	{
-		OGKey.OGGeoipLicenseKey = m_licenseKey;
-		GeoipServer.Reset();
-		Dispose();
-	}
-
 	[Fact]
 	public void StartDetectsTheCountryAndTheBackdoorPrintsIt()
 	{
@@ -26,10 +14,8 @@ public class GeoipTests : WorldTest, IDisposable
 		StartGame();
 		Assert.True(Engine.RunUntil(() => Logged("Country Code JP"), 2f));
 
-		foreach (string label in new[] { "Backdoor", "Print GeoipDb" })
-		{
-			UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label).onClick.Invoke();
-		}
+		Tap("Backdoor");
+		Tap("Print GeoipDb");
 		Assert.True(Logged("names.ru Япония"));
 	}
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Gif = Sdcb.SimdCodecs.Gif;
 
@@ -11,12 +10,6 @@ using Gif = Sdcb.SimdCodecs.Gif;
 /// </summary>
 public class GifTests : WorldTest
 {
-	static void Tap(string label)
-	{
-		Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label).onClick.Invoke();
-		Engine.Step();
-	}
-
 	/// <summary>Records for the given seconds and saves the recording from the backdoor.</summary>
 	static void RecordAndSave(float seconds)
 	{
@@ -35,8 +28,7 @@ public class GifTests : WorldTest
 	[Fact]
 	public void RecordStopAndSaveWritesTheGifAndItsEntry()
 	{
-		StartGame();
-		Tap("Backdoor");
+		OpenBackdoor();
 
 		RecordAndSave(2.5f);
 
@@ -56,8 +48,7 @@ public class GifTests : WorldTest
 	[Fact]
 	public void SecondSaveOfTheSameRecordingIsRefused()
 	{
-		StartGame();
-		Tap("Backdoor");
+		OpenBackdoor();
 		RecordAndSave(0.5f);
 
 		Tap("Save GIF");
@@ -70,8 +61,7 @@ public class GifTests : WorldTest
 	[Fact]
 	public void UploadPostsEachSavedFileAndStopsAtTheTokenKey()
 	{
-		StartGame();
-		Tap("Backdoor");
+		OpenBackdoor();
 		RecordAndSave(0.5f);
 		RecordAndSave(0.5f);
 		var results = new List<bool>();

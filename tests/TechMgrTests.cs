@@ -31,29 +31,23 @@ public class TechMgrTests : WorldTest
 		Assert.Equal(7, TechMgr.Datastore.GameDb.UnlockedLevel);
 	}
 
-	static Button Button(string label)
-	{
-		return Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label);
-	}
-
 	[Fact]
 	public void KnobOpensTheMenuWithASectionForGameMgrAndEachEnabledPluginAndButtonsRun()
 	{
 		StartGame();
 
-		Button("Backdoor").onClick.Invoke();
+		Tap("Backdoor");
 
 		string[] titles = Object.FindObjectsOfType<Text>().Select(t => t.text).Where(t => t.StartsWith("[ ")).ToArray();
 		Assert.Equal(new[] { "[ GameMgr ]", "[ OGTuner ]", "[ OGAnalytics ]", "[ OGAd ]", "[ OGGeoip ]", "[ OGGIF ]",
 			"[ OGGoogleStorage ]", "[ OGUpgrade ]", "[ OGFacebook ]" }, titles);
-		Button("Test").onClick.Invoke();
+		Tap("Test");
 		Assert.Contains("Test", Log);
 	}
 
 	[Fact]
 	public void AnalyticsPostReachesTheServerWithWhatTheGameRecorded()
 	{
-		AnalyticsServer.AnalyticsStandInServer.Clear();
 		StartGame();
 		TechMgr.Datastore.GameDb.UnlockedLevel = 42;
 

@@ -8,15 +8,9 @@ using Xunit;
 /// </summary>
 public class TunerTests : WorldTest
 {
-	static Text Find(string start)
+	static string NowSetText()
 	{
-		return Object.FindObjectsOfType<Text>().First(t => t.text.StartsWith(start));
-	}
-
-	static void Tap(string label)
-	{
-		Find(label).GetComponentInParent<Button>().onClick.Invoke();
-		Engine.Step();
+		return Object.FindObjectsOfType<Text>().First(t => t.text.StartsWith("Now Set")).text;
 	}
 
 	[Fact]
@@ -29,7 +23,7 @@ public class TunerTests : WorldTest
 		Tap("Backdoor");
 
 		Assert.Equal("B", TechMgr.Tuner.selectedABSet.name);
-		Assert.Equal("Now Set: B, Lv: 2", Find("Now Set").text);
+		Assert.Equal("Now Set: B, Lv: 2", NowSetText());
 	}
 
 	[Fact]
@@ -41,12 +35,12 @@ public class TunerTests : WorldTest
 		AnalyticsAutoDB autoDb = TechMgr.AnalyticsServer.m_autoDb;
 
 		Tap("Next Set");
-		Assert.Equal("Now Set: A, Lv: 1", Find("Now Set").text);
+		Assert.Equal("Now Set: A, Lv: 1", NowSetText());
 		Assert.Equal(0, autoDb.tunerSelectedSetOrder);
 		Assert.Equal(1, autoDb.tunerSelectedDifficultyLevel);
 
 		Tap("Prev Set");
-		Assert.Equal("Now Set: C, Lv: 3", Find("Now Set").text);
+		Assert.Equal("Now Set: C, Lv: 3", NowSetText());
 		Assert.Equal(2, autoDb.tunerSelectedSetOrder);
 		Assert.Equal(3, autoDb.tunerSelectedDifficultyLevel);
 	}

@@ -1,7 +1,6 @@
 using System.Linq;
 using Device;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -10,12 +9,6 @@ using Xunit;
 public class UpgradeTests : WorldTest
 {
 	const string Store = "market://details?id=YOUR_ANDROID_PACKAGE_NAME";
-
-	static void Tap(string label)
-	{
-		UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.GetComponentInChildren<Text>().text == label).onClick.Invoke();
-		Engine.Step();
-	}
 
 	/// <summary>The user taps a button of the alert on screen.</summary>
 	static void TapAlert(string label)
@@ -37,8 +30,7 @@ public class UpgradeTests : WorldTest
 	[Fact]
 	public void NewerLatestVersionShowsTheOptionalAlert()
 	{
-		StartGame();
-		Tap("Backdoor");
+		OpenBackdoor();
 		Tap("Change Latest App Version to 2");
 
 		Tap("Check Option Upgrade");
@@ -55,8 +47,7 @@ public class UpgradeTests : WorldTest
 	[Fact]
 	public void CompulsoryVersionEqualToCurrentShowsTheCompulsoryAlert()
 	{
-		StartGame();
-		Tap("Backdoor");
+		OpenBackdoor();
 		Tap("Change Compulsory Upgrade App Version to {2.0}");
 		Tap("Change Current AppVersion to 2.0");
 
@@ -85,8 +76,7 @@ public class UpgradeTests : WorldTest
 	[Fact]
 	public void PrintCheckInfoPrintsTheCheck()
 	{
-		StartGame();
-		Tap("Backdoor");
+		OpenBackdoor();
 
 		Tap("Print Check Info");
 

@@ -7,7 +7,6 @@ namespace Device
 	public class NativeAlert
 	{
 		public string Title;
-		public string Message;
 		public string[] Buttons;
 		public int Answer = -1;
 	}

@@ -1,7 +1,7 @@
 // Stand-in for the device's native side (not a real device): system alerts, the on-screen keyboard
-// and the app store. It logs what is shown and answers with what the user would do: a label a test
-// queued (QueueTap) or the host taps (Tap) picks an alert's button, a queued text (QueueKeyboardText)
-// or a Tap on "Done" closes the keyboard. Store openings are logged and kept in StoreOpenings.
+// and the app store. It logs what is shown and answers with what the user would do: a label the host
+// taps (Tap) picks an alert's button, a queued text (QueueKeyboardText) or a Tap on "Done" closes the
+// keyboard. Store openings are logged and kept in StoreOpenings.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,7 +15,6 @@ namespace Device
 		/// </summary>
 		public const string KeyboardDone = "Done";
 
-		static readonly Queue<string> s_queuedTaps = new Queue<string>();
 		static readonly Queue<string> s_queuedKeyboardTexts = new Queue<string>();
 		static readonly List<NativeAlert> s_openAlerts = new List<NativeAlert>();
 		static NativeKeyboard s_openKeyboard;
@@ -30,17 +29,11 @@ namespace Device
 			get { return s_openAlerts.AsReadOnly(); }
 		}
 
-		public static NativeKeyboard OpenKeyboard
-		{
-			get { return s_openKeyboard; }
-		}
-
 		/// <summary>
 		/// Forgets queued answers, open alerts and keyboard, and store openings.
 		/// </summary>
 		public static void Clear()
 		{
-			s_queuedTaps.Clear();
 			s_queuedKeyboardTexts.Clear();
 			s_openAlerts.Clear();
 			s_openKeyboard = null;
@@ -49,10 +42,9 @@ namespace Device
 
 		public static NativeAlert ShowAlert(string title, string message, params string[] buttons)
 		{
-			NativeAlert alert = new NativeAlert { Title = title, Message = message, Buttons = buttons };
+			NativeAlert alert = new NativeAlert { Title = title, Buttons = buttons };
 			s_openAlerts.Add(alert);
 			Debug.Log("[Device] Alert \"" + title + "\": " + message + " [" + string.Join("] [", buttons) + "]");
-			AnswerFromQueue();
 			return alert;
 		}
 
@@ -97,15 +89,6 @@ namespace Device
 		}
 
 		/// <summary>
-		/// The user's next tap on an alert: it answers the first alert shown that has this label.
-		/// </summary>
-		public static void QueueTap(string label)
-		{
-			s_queuedTaps.Enqueue(label);
-			AnswerFromQueue();
-		}
-
-		/// <summary>
 		/// The text the user types into the next keyboard (or the one open now).
 		/// </summary>
 		public static void QueueKeyboardText(string text)
@@ -116,10 +99,6 @@ namespace Device
 
 		static void AnswerFromQueue()
 		{
-			while (s_queuedTaps.Count > 0 && Tap(s_queuedTaps.Peek()))
-			{
-				s_queuedTaps.Dequeue();
-			}
 			if (s_openKeyboard != null && s_queuedKeyboardTexts.Count > 0)
 			{
 				Enter(s_queuedKeyboardTexts.Dequeue());

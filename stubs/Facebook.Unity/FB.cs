@@ -105,7 +105,7 @@ namespace Facebook.Unity
 			string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
 		{
 			CheckInit();
-			Answer(FBGraph.AppRequest(message, ActionName(actionType), objectId, to, null, null, data, title), callback);
+			Answer(FBGraph.AppRequest(message, ActionName(actionType), objectId, to, null, null, data), callback);
 		}
 
 		/// <summary>
@@ -116,7 +116,7 @@ namespace Facebook.Unity
 			FacebookDelegate<IAppRequestResult> callback = null)
 		{
 			CheckInit();
-			Answer(FBGraph.AppRequest(message, ActionName(actionType), objectId, null, filters, maxRecipients, data, title), callback);
+			Answer(FBGraph.AppRequest(message, ActionName(actionType), objectId, null, filters, maxRecipients, data), callback);
 		}
 
 		/// <summary>
@@ -128,21 +128,21 @@ namespace Facebook.Unity
 			FacebookDelegate<IAppRequestResult> callback = null)
 		{
 			CheckInit();
-			Answer(FBGraph.AppRequest(message, null, null, to, filters, maxRecipients, data, title), callback);
+			Answer(FBGraph.AppRequest(message, null, null, to, filters, maxRecipients, data), callback);
 		}
 
 		public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null,
 			FacebookDelegate<IShareResult> callback = null)
 		{
 			CheckInit();
-			Answer(FBGraph.Share(null, contentURL, contentTitle, contentDescription, photoURL), callback);
+			Answer(FBGraph.Share(null, contentURL, photoURL), callback);
 		}
 
 		public static void FeedShare(string toId = "", Uri link = null, string linkName = "", string linkCaption = "",
 			string linkDescription = "", Uri picture = null, string mediaSource = "", FacebookDelegate<IShareResult> callback = null)
 		{
 			CheckInit();
-			Answer(FBGraph.Share(toId, link, linkCaption, linkDescription, picture), callback);
+			Answer(FBGraph.Share(toId, link, picture), callback);
 		}
 
 		/// <summary>

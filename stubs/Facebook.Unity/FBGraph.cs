@@ -1,8 +1,8 @@
 // Part of the Facebook stand-in (not the real service): the small in-memory graph that FB answers
 // from, seeded by the host or a test: the player, friends (their pictures served blank by
 // ProfilePictureServer), scores and the app requests waiting for the player. It keeps what the
-// player sends (app requests, posts) for a test to read, and can make the next call fail or the
-// next dialog be cancelled. Answers are shaped as the Graph API's and the SDK's dialogs'.
+// player sends (app requests, posts) for a test to read, and can make the next call fail. Answers
+// are shaped as the Graph API's and the SDK's dialogs'.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,7 +25,6 @@ namespace Facebook.Unity
 		static readonly List<FBGraphRequest> s_sentRequests = new List<FBGraphRequest>();
 		static readonly List<FBGraphPost> s_posts = new List<FBGraphPost>();
 		static string s_failNext;
-		static bool s_cancelNext;
 		static long s_nextId = 100000000000001;
 		static int s_callbackId;
 
@@ -43,7 +42,6 @@ namespace Facebook.Unity
 			s_sentRequests.Clear();
 			s_posts.Clear();
 			s_failNext = null;
-			s_cancelNext = false;
 			s_nextId = 100000000000001;
 			s_callbackId = 0;
 			FB.Reset();
@@ -108,25 +106,6 @@ namespace Facebook.Unity
 			s_failNext = message;
 		}
 
-		/// <summary>
-		/// The next dialog (login, app request or share) is closed by the player: RawResult
-		/// {"cancelled":true}.
-		/// </summary>
-		public static void CancelNext()
-		{
-			s_cancelNext = true;
-		}
-
-		public static FBGraphUser Player
-		{
-			get { return s_player; }
-		}
-
-		public static IReadOnlyList<FBGraphUser> Friends
-		{
-			get { return s_friends; }
-		}
-
 		public static IReadOnlyDictionary<string, int> Scores
 		{
 			get { return s_scores; }
@@ -166,7 +145,7 @@ namespace Facebook.Unity
 		internal static ResultBase LogIn(string[] permissions, out AccessToken token)
 		{
 			token = null;
-			ResultBase interrupted = Interrupted(true);
+			ResultBase interrupted = Interrupted();
 			if (interrupted != null)
 			{
 				return interrupted;
@@ -203,7 +182,7 @@ namespace Facebook.Unity
 		/// </summary>
 		internal static ResultBase Graph(string query, HttpMethod method)
 		{
-			ResultBase interrupted = Interrupted(false);
+			ResultBase interrupted = Interrupted();
 			if (interrupted != null)
 			{
 				return interrupted;
@@ -252,7 +231,7 @@ namespace Facebook.Unity
 				}
 				if (edge != null && edge.Contains(":") && method == HttpMethod.POST)
 				{
-					return PostAction(edge, args);
+					return PostAction(edge);
 				}
 			}
 			else if (edge == "scores" && node == FB.AppId && method == HttpMethod.GET)
@@ -272,9 +251,9 @@ namespace Facebook.Unity
 		/// send to is cancelled.
 		/// </summary>
 		internal static ResultBase AppRequest(string message, string actionType, string objectId, IEnumerable<string> to,
-			IEnumerable<object> filters, int? maxRecipients, string data, string title)
+			IEnumerable<object> filters, int? maxRecipients, string data)
 		{
-			ResultBase interrupted = Interrupted(true);
+			ResultBase interrupted = Interrupted();
 			if (interrupted != null)
 			{
 				return interrupted;
@@ -323,7 +302,6 @@ namespace Facebook.Unity
 				Data = data,
 				ObjectId = objectId,
 				Message = message,
-				Title = title,
 				CreatedTime = DateTime.UtcNow,
 			});
 			JsonObject answer = NewAnswer();
@@ -335,9 +313,9 @@ namespace Facebook.Unity
 		/// <summary>
 		/// Posts to the friend's feed (FeedShare) or the player's; answers the post id.
 		/// </summary>
-		internal static ResultBase Share(string toId, Uri link, string title, string description, Uri picture)
+		internal static ResultBase Share(string toId, Uri link, Uri picture)
 		{
-			ResultBase interrupted = Interrupted(true);
+			ResultBase interrupted = Interrupted();
 			if (interrupted != null)
 			{
 				return interrupted;
@@ -350,11 +328,8 @@ namespace Facebook.Unity
 			string id = feed + "_" + NextId();
 			s_posts.Add(new FBGraphPost
 			{
-				Id = id,
 				ToId = feed,
 				Link = link != null ? link.ToString() : null,
-				Title = title,
-				Description = description,
 				Picture = picture != null ? picture.ToString() : null,
 			});
 			JsonObject answer = NewAnswer();
@@ -482,7 +457,7 @@ namespace Facebook.Unity
 			return Success();
 		}
 
-		static ResultBase PostAction(string action, Dictionary<string, string> args)
+		static ResultBase PostAction(string action)
 		{
 			if (!Granted("publish_actions"))
 			{
@@ -491,10 +466,8 @@ namespace Facebook.Unity
 			string id = NextId();
 			s_posts.Add(new FBGraphPost
 			{
-				Id = id,
 				ToId = s_player.Id,
 				Link = action,
-				Description = string.Join("&", args.Select(a => a.Key + "=" + a.Value)),
 			});
 			return Ok(new JsonObject { ["id"] = id });
 		}
@@ -651,20 +624,15 @@ namespace Facebook.Unity
 		}
 
 		/// <summary>
-		/// The failure or cancel a test asked for, taken by this call; null when none.
+		/// The failure a test asked for, taken by this call; null when none.
 		/// </summary>
-		static ResultBase Interrupted(bool dialog)
+		static ResultBase Interrupted()
 		{
 			if (s_failNext != null)
 			{
 				string message = s_failNext;
 				s_failNext = null;
 				return Error(message, "OAuthException", 1);
-			}
-			if (dialog && s_cancelNext)
-			{
-				s_cancelNext = false;
-				return Cancelled();
 			}
 			return null;
 		}

@@ -4,7 +4,6 @@ namespace Facebook.Unity
 {
 	public class FBGraphPost
 	{
-		public string Id { get; internal set; }
 		/// <summary>
 		/// Whose feed: the friend of a FeedShare, else the player.
 		/// </summary>
@@ -13,11 +12,6 @@ namespace Facebook.Unity
 		/// The shared link, or the action ("namespace:action") of an Open Graph action.
 		/// </summary>
 		public string Link { get; internal set; }
-		public string Title { get; internal set; }
-		/// <summary>
-		/// The description, or the object parameters of an Open Graph action.
-		/// </summary>
-		public string Description { get; internal set; }
 		public string Picture { get; internal set; }
 	}
 }

@@ -25,7 +25,6 @@ namespace Facebook.Unity
 		public string ObjectId { get; internal set; }
 		public string ObjectTitle { get; internal set; }
 		public string Message { get; internal set; }
-		public string Title { get; internal set; }
 		public DateTime CreatedTime { get; internal set; }
 	}
 }

@@ -5,16 +5,15 @@
 // (formatted values as strings, trailing empty cells and rows dropped, "values" left out when the range
 // is empty), 404 NOT_FOUND for a spreadsheet it does not hold and 400 INVALID_ARGUMENT for a range it
 // cannot parse (it reads "A1" and "A1:C3", each with an optional "Title!" in front).
-// Sheets come from the files beside it, GoogleSheets/sheets/{spreadsheetId}.json, and from AddSheet (tests).
+// Sheets come from the files beside it, GoogleSheets/sheets/{spreadsheetId}.json.
 // A sheet file maps each sheet title to its cells by A1 name: { "Sheet1": { "B6": "text" } }; a range with no
 // title reads the first sheet.
 // The spreadsheet id OGTuner asks for is the placeholder YOUR_SPREADSHEET_ID: no sheet is shipped under it,
-// so it answers 404 unless a test adds one. The shipped sheet "tuner-sheet" holds TunerDB sets in B6, to be
+// so it answers 404. The shipped sheet "tuner-sheet" holds TunerDB sets in B6, to be
 // reached by setting OGTuner.spreadsheetId. The API key is not checked: this replacement holds no keys.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -27,37 +26,6 @@ namespace GoogleSheets
 {
 	public class SheetsServer : IServedHost
 	{
-		/// <summary>
-		/// Sheets added by tests: spreadsheet id → sheet title → A1 cell → value. They are read before the files.
-		/// </summary>
-		static readonly Dictionary<string, List<KeyValuePair<string, Dictionary<string, string>>>> s_added =
-			new Dictionary<string, List<KeyValuePair<string, Dictionary<string, string>>>>();
-
-		/// <summary>
-		/// Adds (or replaces) the sheet <paramref name="title"/> of the spreadsheet <paramref name="spreadsheetId"/>,
-		/// its cells given by A1 name (e.g. "B6").
-		/// </summary>
-		public static void AddSheet(string spreadsheetId, IDictionary<string, string> cells, string title = "Sheet1")
-		{
-			List<KeyValuePair<string, Dictionary<string, string>>> sheets;
-			if (!s_added.TryGetValue(spreadsheetId, out sheets))
-			{
-				sheets = new List<KeyValuePair<string, Dictionary<string, string>>>();
-				s_added[spreadsheetId] = sheets;
-			}
-			sheets.RemoveAll(s => s.Key == title);
-			sheets.Add(new KeyValuePair<string, Dictionary<string, string>>(title,
-				cells.ToDictionary(c => c.Key.ToUpperInvariant(), c => c.Value)));
-		}
-
-		/// <summary>
-		/// Drops every sheet added by AddSheet.
-		/// </summary>
-		public static void Reset()
-		{
-			s_added.Clear();
-		}
-
 		public bool Serves(Uri uri)
 		{
 			return uri.Host == "sheets.googleapis.com";
@@ -141,15 +109,10 @@ namespace GoogleSheets
 		}
 
 		/// <summary>
-		/// The sheets of a spreadsheet: those added by tests, else those of its file beside this replacement, else null.
+		/// The sheets of a spreadsheet: those of its file beside this replacement, else null.
 		/// </summary>
 		static List<KeyValuePair<string, Dictionary<string, string>>> Find(string spreadsheetId)
 		{
-			List<KeyValuePair<string, Dictionary<string, string>>> sheets;
-			if (s_added.TryGetValue(spreadsheetId, out sheets))
-			{
-				return sheets;
-			}
 			// Spreadsheet ids are letters, digits, '-' and '_'; anything else names no file.
 			if (!Regex.IsMatch(spreadsheetId, "^[A-Za-z0-9_-]+$"))
 			{
@@ -160,7 +123,7 @@ namespace GoogleSheets
 			{
 				return null;
 			}
-			sheets = new List<KeyValuePair<string, Dictionary<string, string>>>();
+			List<KeyValuePair<string, Dictionary<string, string>>> sheets = new List<KeyValuePair<string, Dictionary<string, string>>>();
 			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path)))
 			{
 				foreach (JsonProperty sheet in doc.RootElement.EnumerateObject())

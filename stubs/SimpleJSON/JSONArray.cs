@@ -7,7 +7,7 @@ namespace SimpleJSON
 	{
 		private List<JSONNode> m_List = new List<JSONNode>();
 
-		public override int Count
+		public int Count
 		{
 			get { return m_List.Count; }
 		}

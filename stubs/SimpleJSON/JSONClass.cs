@@ -19,11 +19,6 @@ namespace SimpleJSON
 			}
 		}
 
-		public override int Count
-		{
-			get { return m_Dict.Count; }
-		}
-
 		internal void Set(string aKey, JSONNode aItem)
 		{
 			m_Dict[aKey] = aItem;

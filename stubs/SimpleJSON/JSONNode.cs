@@ -25,11 +25,6 @@ namespace SimpleJSON
 			get { return string.Empty; }
 		}
 
-		public virtual int Count
-		{
-			get { return 0; }
-		}
-
 		public virtual bool AsBool
 		{
 			get

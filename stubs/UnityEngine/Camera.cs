@@ -36,12 +36,5 @@ namespace UnityEngine
 			return new Vector3(origin.x + (position.x - Screen.width / 2f) * UnitsPerPixel,
 				origin.y + (position.y - Screen.height / 2f) * UnitsPerPixel, origin.z + position.z);
 		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 origin = transform.position;
-			return new Vector3(Screen.width / 2f + (position.x - origin.x) / UnitsPerPixel,
-				Screen.height / 2f + (position.y - origin.y) / UnitsPerPixel, position.z - origin.z);
-		}
 	}
 }

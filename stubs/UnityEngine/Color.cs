@@ -23,24 +23,9 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
-		/// <summary>
-		/// Linear interpolation with t clamped to [0, 1].
-		/// </summary>
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return a + (b - a) * t;
-		}
-
 		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
 		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
 		public static Color operator *(Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-		public static bool operator ==(Color a, Color b)
-		{
-			return System.Math.Abs(a.r - b.r) < 1e-5f && System.Math.Abs(a.g - b.g) < 1e-5f
-				&& System.Math.Abs(a.b - b.b) < 1e-5f && System.Math.Abs(a.a - b.a) < 1e-5f;
-		}
-		public static bool operator !=(Color a, Color b) { return !(a == b); }
 
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 

@@ -32,24 +32,9 @@ namespace UnityEngine
 		{
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return m_gameObject.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return m_gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(System.Type type)
-		{
-			return m_gameObject.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return m_gameObject.GetComponents<T>();
 		}
 
 		public T GetComponentInChildren<T>()
@@ -57,29 +42,14 @@ namespace UnityEngine
 			return m_gameObject.GetComponentInChildren<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return m_gameObject.GetComponentInChildren<T>(includeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return m_gameObject.GetComponentsInChildren<T>();
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			return m_gameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
 		public T GetComponentInParent<T>()
 		{
 			return m_gameObject.GetComponentInParent<T>();
-		}
-
-		public void SendMessage(string methodName)
-		{
-			m_gameObject.SendMessage(methodName);
 		}
 
 		public void SendMessage(string methodName, object value)

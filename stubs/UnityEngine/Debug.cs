@@ -20,11 +20,6 @@ namespace UnityEngine
 			Write(LogType.Log, message);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Write(LogType.Log, message);
-		}
-
 		public static void LogFormat(string format, params object[] args)
 		{
 			Write(LogType.Log, string.Format(format, args));
@@ -64,7 +59,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error,
-		Assert,
 		Warning,
 		Log,
 		Exception

@@ -30,7 +30,6 @@ namespace UnityEngine
 			Debug.ClearHooks();
 			Random.Reset();
 			Screen.Reset();
-			Input.Reset();
 			global::LeanTween.Reset();
 		}
 
@@ -229,7 +228,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var coroutine = new Coroutine { m_owner = owner, m_routine = routine, m_methodName = methodName };
+			var coroutine = new Coroutine { m_owner = owner, m_methodName = methodName };
 			coroutine.m_stack.Push(routine);
 			s_coroutines.Add(coroutine);
 			Advance(coroutine);

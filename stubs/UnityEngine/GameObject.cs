@@ -4,16 +4,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions
-	{
-		RequireReceiver,
-		DontRequireReceiver
-	}
-
 	public sealed class GameObject : Object
 	{
 		static readonly List<GameObject> s_scene = new List<GameObject>();
@@ -24,7 +17,6 @@ namespace UnityEngine
 		readonly RectTransform m_transform;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -32,11 +24,6 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, true)
 		{
-		}
-
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (Type type in components) AddComponent(type);
 		}
 
 		internal GameObject(string name, bool inScene)
@@ -124,11 +111,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
-		}
-
 		// ---- components ----
 
 		public T AddComponent<T>() where T : Component
@@ -153,16 +135,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			return m_components.FirstOrDefault(type.IsInstanceOfType);
-		}
-
-		public Component GetComponent(string type)
-		{
-			return m_components.FirstOrDefault(c => c.GetType().Name == type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return m_components.OfType<T>().ToArray();
 		}
 
 		public T GetComponentInChildren<T>()
@@ -211,27 +183,17 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+			SendMessage(methodName, null);
 		}
 
 		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
 			foreach (var behaviour in m_components.OfType<MonoBehaviour>().ToList())
 			{
 				received |= Engine.Call(behaviour, methodName, value, true);
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			}
@@ -263,11 +225,6 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag)
 		{
 			return FindGameObjectsWithTag(tag).FirstOrDefault();
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return FindWithTag(tag);
 		}
 	}
 }

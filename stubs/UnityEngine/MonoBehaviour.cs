@@ -1,8 +1,6 @@
 // Stand-in for Unity's MonoBehaviour (not the engine): coroutines (also started and stopped by
 // name) and the message methods the frame loop calls by reflection.
 using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -43,21 +41,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			Engine.StopCoroutines(this, c => c.m_methodName == methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, c => c.m_routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Engine.StopCoroutines(this, c => c == routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, c => true);
 		}
 
 		public static void print(object message)

@@ -56,11 +56,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return Alive(o);
-		}
-
 		// ---- Instantiate ----
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -76,11 +71,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
 		{
 			return Clone(original, parent, worldPositionStays, null);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return Clone(original, null, true, Tuple.Create(position, rotation));
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
@@ -129,7 +119,6 @@ namespace UnityEngine
 			var clone = new GameObject(source.name, false);
 			map[source] = clone;
 			clone.tag = source.tag;
-			clone.layer = source.layer;
 			clone.m_activeSelf = source.m_activeSelf;
 			Transform st = source.transform, ct = clone.transform;
 			ct.CopyLocalFrom(st);
@@ -200,15 +189,6 @@ namespace UnityEngine
 		{
 			if (!Alive(obj)) return;
 			Engine.ScheduleDestroy(obj, Time.time + t);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (Alive(obj)) Engine.DestroyNow(obj);
-		}
-
-		public static void DontDestroyOnLoad(Object target)
-		{
 		}
 
 		// ---- Find ----

@@ -1,18 +1,14 @@
-// Stand-in for Unity's ParticleSystem (not the real engine): emits nothing; keeps whether it plays.
+// Stand-in for Unity's ParticleSystem (not the real engine): emits nothing.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 	}
 }

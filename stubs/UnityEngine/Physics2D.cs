@@ -6,7 +6,6 @@ namespace UnityEngine
 	public enum RigidbodyType2D
 	{
 		Dynamic = 0,
-		Kinematic = 1,
 		Static = 2,
 	}
 
@@ -41,11 +40,8 @@ namespace UnityEngine
 	/// </summary>
 	public class Collision2D
 	{
-		public Collider2D collider { get; set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
+		public Collider2D collider { get; }
 		public Transform transform { get { return collider.transform; } }
-
-		public Collision2D() { }
 
 		public Collision2D(Collider2D collider)
 		{

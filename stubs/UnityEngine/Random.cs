@@ -21,14 +21,5 @@ namespace UnityEngine
 		{
 			return max > min ? s_random.Next(min, max) : min;
 		}
-
-		/// <summary>
-		/// A float in [min, max]: both ends included.
-		/// </summary>
-		public static float Range(float min, float max)
-		{
-			float t = s_random.Next() / (float)(int.MaxValue - 1);
-			return min + (max - min) * t;
-		}
 	}
 }

@@ -21,10 +21,6 @@ namespace UnityEngine
 	{
 		readonly byte[] m_bytes;
 
-		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
-		{
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			m_bytes = bytes;
@@ -33,11 +29,6 @@ namespace UnityEngine
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(m_bytes); }
-		}
-
-		public byte[] bytes
-		{
-			get { return m_bytes; }
 		}
 
 		public override string ToString()

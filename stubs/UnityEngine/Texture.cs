@@ -1,4 +1,4 @@
-// Stand-in for Unity's Texture2D and Sprite (not the real engine): a texture keeps its pixels;
+// Stand-in for Unity's Texture2D and Sprite (not the real engine): a texture keeps its size;
 // LoadImage decodes PNG/JPEG through StbImageSharp.
 using StbImageSharp;
 
@@ -7,13 +7,10 @@ namespace UnityEngine
 	public enum TextureFormat
 	{
 		RGB24 = 3,
-		RGBA32 = 4,
 	}
 
 	public class Texture2D : Object
 	{
-		Color32[] m_pixels;
-
 		public int width { get; private set; }
 		public int height { get; private set; }
 
@@ -21,7 +18,6 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			m_pixels = new Color32[width * height];
 		}
 
 		/// <summary>
@@ -41,37 +37,17 @@ namespace UnityEngine
 			}
 			width = image.Width;
 			height = image.Height;
-			m_pixels = new Color32[width * height];
-			// Unity's rows run bottom to top; the decoder's run top to bottom.
-			for (int row = 0; row < height; row++)
-			{
-				for (int col = 0; col < width; col++)
-				{
-					int src = ((height - 1 - row) * width + col) * 4;
-					m_pixels[row * width + col] = new Color32(image.Data[src], image.Data[src + 1], image.Data[src + 2], image.Data[src + 3]);
-				}
-			}
 			return true;
-		}
-
-		/// <summary>
-		/// The pixels, row by row from the bottom left.
-		/// </summary>
-		public Color32[] GetPixels32()
-		{
-			return (Color32[])m_pixels.Clone();
 		}
 	}
 
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot };
+			return new Sprite { texture = texture };
 		}
 	}
 }

@@ -16,16 +16,6 @@ namespace UnityEngine
 			get { return FrameStep * timeScale; }
 		}
 
-		public static float unscaledDeltaTime
-		{
-			get { return FrameStep; }
-		}
-
-		public static float realtimeSinceStartup
-		{
-			get { return unscaledTime; }
-		}
-
 		internal static void Reset()
 		{
 			time = 0f;

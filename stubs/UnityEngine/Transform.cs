@@ -6,12 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World,
-		Self
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform m_parent;
@@ -33,11 +27,6 @@ namespace UnityEngine
 		{
 			get { return m_parent; }
 			set { SetParent(value, true); }
-		}
-
-		public Transform root
-		{
-			get { return m_parent == null ? this : m_parent.root; }
 		}
 
 		public void SetParent(Transform newParent)
@@ -90,11 +79,6 @@ namespace UnityEngine
 			get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); }
 		}
 
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-		}
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			return position + rotation * Vector3.Scale(lossyScale, point);
@@ -112,19 +96,12 @@ namespace UnityEngine
 			return by == 0f ? 0f : value / by;
 		}
 
+		/// <summary>
+		/// Moves along the transform's own axes, as Unity's default Space.Self.
+		/// </summary>
 		public void Translate(float x, float y, float z)
 		{
-			Translate(new Vector3(x, y, z), Space.Self);
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
+			position += rotation * new Vector3(x, y, z);
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
@@ -187,11 +164,6 @@ namespace UnityEngine
 			SetSiblingIndex(int.MaxValue);
 		}
 
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(m_children).GetEnumerator();
@@ -218,11 +190,6 @@ namespace UnityEngine
 		{
 			get { return new Vector2(localPosition.x, localPosition.y); }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
-
-		public Rect rect
-		{
-			get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
 		}
 	}
 }

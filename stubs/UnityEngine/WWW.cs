@@ -44,21 +44,18 @@ namespace UnityEngine
 		{
 		}
 
-		public WWW(string url, WWWForm form) : this(url, Build(url, form))
+		public WWW(string url, WWWForm form) : this(Build(url, form))
 		{
 		}
 
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, Build(url, postData, headers))
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(Build(url, postData, headers))
 		{
 		}
 
-		WWW(string url, HttpRequestMessage request)
+		WWW(HttpRequestMessage request)
 		{
-			this.url = url;
 			m_task = Task.Run(() => Send(request));
 		}
-
-		public string url { get; private set; }
 
 		static HttpRequestMessage Build(string url, WWWForm form)
 		{
@@ -116,11 +113,6 @@ namespace UnityEngine
 				m_task.Wait();
 				return false;
 			}
-		}
-
-		public bool isDone
-		{
-			get { return m_task.IsCompleted; }
 		}
 
 		public string error

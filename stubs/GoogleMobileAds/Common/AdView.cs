@@ -2,7 +2,6 @@
 // (not the real SDK). Every load with an ad unit id succeeds; nothing is drawn, a shown view is only
 // listed in its type's Showing.
 using System;
-using System.Collections.Generic;
 using GoogleMobileAds.Api;
 using UnityEngine;
 

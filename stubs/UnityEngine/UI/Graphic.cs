@@ -1,4 +1,4 @@
-// Stand-in for Unity UI's graphics (not the real engine): Graphic, MaskableGraphic, Text and Image
+// Stand-in for Unity UI's graphics (not the real engine): Graphic, Text and Image
 // hold what they would draw; nothing is drawn.
 namespace UnityEngine.UI
 {
@@ -13,11 +13,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class MaskableGraphic : Graphic
-	{
-	}
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		[SerializeField] string m_Text = string.Empty;
 		[SerializeField] int m_FontSize = 14;
@@ -35,16 +31,9 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
-		[SerializeField] Sprite m_Sprite;
 		[SerializeField] float m_FillAmount = 1f;
-
-		public Sprite sprite
-		{
-			get { return m_Sprite; }
-			set { m_Sprite = value; }
-		}
 
 		/// <summary>
 		/// Kept in [0, 1], as in Unity.
