@@ -303,9 +303,10 @@ public class GameScene : BaseScene
 		// This increments before the record is built, so the first session gets retryNumber 1.
 		TechMgr.Datastore.GameDb.totalRetryTimeWholeGame++;
 
-		// Uses the floor below the current cup, so nowCupNumber must be at least 1. On a loss,
-		// nowCupNumber must also be below the floor count.
-		switch (Tuner.instance.LevelList[TechMgr.Datastore.GameDb.GameLevel].FloorList[GlassBall.nowCupNumber - 1].FloorType)
+		// nowCupNumber counts down from the top, so the floor the ball is in counts up from the
+		// bottom as Count - 1 - nowCupNumber. On a loss, the cup it aimed at is the floor above.
+		int floorIndex = Tuner.instance.LevelList[TechMgr.Datastore.GameDb.GameLevel].FloorList.Count - 1 - GlassBall.nowCupNumber;
+		switch (Tuner.instance.LevelList[TechMgr.Datastore.GameDb.GameLevel].FloorList[floorIndex].FloorType)
 		{
 			case 0:
 				startCup = "First";
@@ -337,7 +338,7 @@ public class GameScene : BaseScene
 		}
 		if (!ifWin)
 		{
-			switch (Tuner.instance.LevelList[TechMgr.Datastore.GameDb.GameLevel].FloorList[GlassBall.nowCupNumber].FloorType)
+			switch (Tuner.instance.LevelList[TechMgr.Datastore.GameDb.GameLevel].FloorList[floorIndex + 1].FloorType)
 			{
 				case 0:
 					endCup = "First";
@@ -391,7 +392,7 @@ public class GameScene : BaseScene
 				{
 					retryNumber = TechMgr.Datastore.GameDb.totalRetryTimeWholeGame,
 					levelNumber = TechMgr.Datastore.GameDb.GameLevel,
-					reachFloorNumber = GlassBall.nowCupNumber,
+					reachFloorNumber = floorIndex,
 					reachCupBottom = startCup,
 					reachCupTop = endCup,
 					isFail = !ifWin,

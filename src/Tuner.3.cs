@@ -23,11 +23,15 @@ public partial class Tuner
 
     /// <summary>
     /// Leg times of a cup across the screen, before the rubber-banding extra time: a normal cup, a
-    /// fast wheel cup and a moving cup. Endless mode shortens the first two (CupSpeedInfinity).
+    /// fast wheel cup and a moving cup. Endless mode shortens the first two (CupSpeedInfinity);
+    /// campaign levels keep the start times.
     /// </summary>
-    public static float PlayerCupTime = PlayerCupStartTime;
-    public static float PlayerCupFastTime = PlayerCupFastStartTime;
+    public static float PlayerCupTime { get { return GameScene.isInLevelMode ? PlayerCupStartTime : endlessCupTime; } }
+    public static float PlayerCupFastTime { get { return GameScene.isInLevelMode ? PlayerCupFastStartTime : endlessCupFastTime; } }
     public static float MovingCupTime = 2f;
+
+    private static float endlessCupTime = PlayerCupStartTime;
+    private static float endlessCupFastTime = PlayerCupFastStartTime;
 
     private const float PlayerCupStartTime = 1.5f;
     private const float PlayerCupFastStartTime = 0.9f;
@@ -130,9 +134,8 @@ public partial class Tuner
     public static int SpringRateUnderHigh = 3;
 
     /// <summary>
-    /// Floors a rocket and a spring (balloon) carry the ball up. A flight builds rocketFloor or
-    /// flyFloor floors and lands the ball on the third from the top, so flyFloor equals springFloor
-    /// for the balloon to land where its score puts it.
+    /// Floors a rocket and a spring (balloon) add to the score, and floors a rocket and a balloon
+    /// flight build; the ball lands on the third built floor from the top.
     /// </summary>
     public static int rocketFloor = 12;
     public static int springFloor = 3;
@@ -143,10 +146,10 @@ public partial class Tuner
     /// <summary>
     /// Called on every landing in a new endless cup. The cups get faster with the score, up to the
     /// score SpeedupLevelLimit of the player's endless group (GameDb.endlessABTestType2); group 0
-    /// keeps its speed. The cut is worked out from the score each time, so a new run starts at the
-    /// full leg times, and the cut reached is kept in the group's SpeedupReduceLimit and
-    /// SpeedupReduceFastWheelLimit. For example, at score 60: 1.5 - 0.3 = 1.2 s and 0.9 - 0.12 =
-    /// 0.78 s.
+    /// keeps its speed. It runs before the landing's score is set, so the cut is worked out from the
+    /// score before the landing: a new run's first landing goes back to the full leg times, and a
+    /// landing made at score 60 cuts 1.5 - 0.3 = 1.2 s and 0.9 - 0.12 = 0.78 s. The cut reached is
+    /// kept in the group's SpeedupReduceLimit and SpeedupReduceFastWheelLimit.
     /// </summary>
     public void CupSpeedInfinity()
     {
@@ -157,7 +160,7 @@ public partial class Tuner
         db.SpeedupReduceLimit[group] = floors * SpeedupPerFloor;
         db.SpeedupReduceFastWheelLimit[group] = floors * SpeedupFastWheelPerFloor;
 
-        PlayerCupTime = PlayerCupStartTime - db.SpeedupReduceLimit[group];
-        PlayerCupFastTime = PlayerCupFastStartTime - db.SpeedupReduceFastWheelLimit[group];
+        endlessCupTime = PlayerCupStartTime - db.SpeedupReduceLimit[group];
+        endlessCupFastTime = PlayerCupFastStartTime - db.SpeedupReduceFastWheelLimit[group];
     }
 }

@@ -87,7 +87,7 @@ public class CampaignTests : WorldTest
 		Engine.Run(4.5f);
 
 		Assert.Equal(1, Db.levelList[9].passedCount);
-		Assert.Equal("WIN", Db.retrySessionList.Last().reachCupTop);
+		Assert.Equal(new object[] { "FastWheel", "WIN" }, new object[] { Db.retrySessionList.Last().reachCupBottom, Db.retrySessionList.Last().reachCupTop });
 		Assert.Equal(10, Db.UnlockedLevel);
 		Assert.True(LevelButton(10).GetComponent<Button>().interactable);
 		Assert.True(LiqueurCollection.instance.CollectionBoard.activeSelf);
@@ -103,8 +103,8 @@ public class CampaignTests : WorldTest
 	[Fact]
 	public void TouchingTheFloorRecordsTheTryAndRestartsTheLevel()
 	{
-		OpenGameScene(0);
-		Enter(0);
+		OpenGameScene(3);
+		Enter(3);
 		GameObject level = CreateLevel.CurrentLevel;
 		Land(Cup(0));
 		Tap();
@@ -112,8 +112,9 @@ public class CampaignTests : WorldTest
 		GlassBall.instance.SendMessage("OnCollisionEnter2D", new Collision2D(Cup(0).GetComponent<PlayerCup>().Floor.GetComponent<Collider2D>()));
 		Engine.Run(0.5f);
 
-		Assert.True(Assert.Single(Db.retrySessionList).isFail);
-		Assert.Equal(1, Db.levelList[0].retryFirstPass);
+		GameDb.retrySession retry = Assert.Single(Db.retrySessionList);
+		Assert.Equal(new object[] { true, 0, "First", "FastWheel" }, new object[] { retry.isFail, retry.reachFloorNumber, retry.reachCupBottom, retry.reachCupTop });
+		Assert.Equal(1, Db.levelList[3].retryFirstPass);
 		Assert.Equal("尝试 : 1", GameScene.instance.TopTryText.GetComponent<Text>().text);
 		Assert.True(level == null);
 		Assert.NotNull(CreateLevel.CurrentLevel);

@@ -51,6 +51,8 @@ public class EndlessTests : WorldTest
 		Assert.True(Tuner.PlayerCupTime < cupTime);
 		Assert.Equal(3f, GameScene.instance.NewHighLight.transform.localScale.x);
 		Assert.Equal(3, GlassBallInfinity.extraLife);
+		GameScene.isInLevelMode = true; // as going home does
+		Assert.Equal(new[] { 1.5f, 0.9f }, new[] { Tuner.PlayerCupTime, Tuner.PlayerCupFastTime });
 	}
 
 	[Theory]
@@ -58,6 +60,7 @@ public class EndlessTests : WorldTest
 	[InlineData("Rocket", 12)]
 	public void TouchingASpringOrARocketFliesTheBallUpAndItLandsFloorsHigher(string item, int floors)
 	{
+		Tuner.DoubleFloorRate = 0; // each floor scores one point
 		Tuner.RocketRate = item == "Rocket" ? 100 : 0;
 		Tuner.SpringRate = 100;
 		StartEndless(0);
@@ -143,6 +146,7 @@ public class EndlessTests : WorldTest
 	[Fact]
 	public void ACupWhoseFloorsFellAwayRevivesTheBallWithALifeAndOtherwiseEndsTheRun()
 	{
+		UnityEngine.Random.InitState(0); // a tower whose second cup stays whole once revived
 		StartEndless(0);
 		Land(0);
 		Shoot();

@@ -50,7 +50,6 @@ public class TunerTests : WorldTest
 	{
 		StartGame();
 		TechMgr.Tuner.SelectSet(1);
-		TechMgr.Tuner.spreadsheetId = "tuner-sheet";
 		bool loaded = false;
 		TechMgr.Tuner.OnTunerLoadedDelegate = () => loaded = true;
 		Tap("Backdoor");

@@ -8,9 +8,8 @@
 // Sheets come from the files beside it, GoogleSheets/sheets/{spreadsheetId}.json.
 // A sheet file maps each sheet title to its cells by A1 name: { "Sheet1": { "B6": "text" } }; a range with no
 // title reads the first sheet.
-// The spreadsheet id OGTuner asks for is the placeholder YOUR_SPREADSHEET_ID: no sheet is shipped under it,
-// so it answers 404. The shipped sheet "tuner-sheet" holds TunerDB sets in B6, to be
-// reached by setting OGTuner.spreadsheetId. The API key is not checked: this replacement holds no keys.
+// The game's sheet is held under the spreadsheet id OGTuner asks for, YOUR_SPREADSHEET_ID; it holds TunerDB
+// sets in B6. The API key is not checked: this replacement holds no keys.
 using System;
 using System.Collections.Generic;
 using System.IO;

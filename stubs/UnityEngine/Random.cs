@@ -1,17 +1,25 @@
-// Stand-in for Unity's Random (not the real engine): backed by System.Random with a fixed seed
-// after Reset(), so a run can be repeated.
+// Stand-in for Unity's Random (not the real engine): backed by System.Random, seeded afresh at each
+// start as Unity does; a test that needs a fixed sequence fixes it with InitState.
 namespace UnityEngine
 {
 	public static class Random
 	{
-		static System.Random s_random = new System.Random(0);
+		static System.Random s_random = new System.Random();
 
 		/// <summary>
-		/// Back to the start of the fixed sequence. Engine.Reset() calls it.
+		/// Seeded afresh, as at a start. Engine.Reset() calls it.
 		/// </summary>
 		public static void Reset()
 		{
-			s_random = new System.Random(0);
+			s_random = new System.Random();
+		}
+
+		/// <summary>
+		/// Fixes the sequence to the seed's.
+		/// </summary>
+		public static void InitState(int seed)
+		{
+			s_random = new System.Random(seed);
 		}
 
 		/// <summary>

@@ -105,7 +105,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The stand-in lets a waiting coroutine go on the frame after the answer is in.</summary>
+		/// <summary>The stand-in blocks until the answer is in, so a waiting coroutine goes on in the same frame.</summary>
 		public override bool keepWaiting
 		{
 			get
