@@ -4,7 +4,4 @@
 public enum BackdoorKnobPosition
 {
 	TopRight,
-	TopLeft,
-	BottomRight,
-	BottomLeft,
 }

@@ -94,28 +94,4 @@ public class OGAnalytics : BasePlugin
 			Debug.Log("[OGAnalytics] PostDataToServer :: posted " + data.Length + " chars");
 		}
 	}
-
-	public override void _RegisterBackdoor()
-	{
-		if (!OGKey.EnableAllTech || !OGKey.EnableOGAnalyticsServer)
-		{
-			return;
-		}
-
-		TechMgr.Backdoor.AddTitle("[ OGAnalytics ]");
-		TechMgr.Backdoor.AddButton("Enable/Disable Logs", () =>
-		{
-			m_logEnabled = !m_logEnabled;
-			TechMgr.Backdoor.SetStatus("OGAnalytics Log Enabled = " + m_logEnabled);
-		});
-		TechMgr.Backdoor.AddButton("Post Data To Server", () =>
-		{
-			PostDataToServer();
-			TechMgr.Backdoor.SetStatus("OGAnalytics Post Data To Server");
-		});
-		TechMgr.Backdoor.AddButton("Print AnalyticsAutoDB", () =>
-		{
-			TechMgr.Datastore._PrintModelFromCache<AnalyticsAutoDB>();
-		});
-	}
 }

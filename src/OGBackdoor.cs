@@ -28,7 +28,6 @@ public class OGBackdoor : BasePlugin
 	private GameObject m_canvas;
 	private GameObject m_menu;
 	private Button m_knob;
-	private Text m_knobText;
 	private Text m_status;
 	private float m_nextRowY;
 	private bool m_isAuthorized;
@@ -56,28 +55,21 @@ public class OGBackdoor : BasePlugin
 	public void SetKnobPosition(BackdoorKnobPosition position)
 	{
 		m_knobPosition = position;
-		if (m_knob != null)
-		{
-			PlaceKnob();
-		}
 	}
 
 	public void SetKnobTextColor(Color color)
 	{
 		m_knobTextColor = color;
-		if (m_knobText != null)
-		{
-			m_knobText.color = color;
-		}
 	}
 
 	public void EnableKnob()
 	{
 		if (m_knob == null)
 		{
-			m_knob = CreateButton(m_canvas.transform, "Knob", KnobLabel, out m_knobText);
+			Text knobText;
+			m_knob = CreateButton(m_canvas.transform, "Knob", KnobLabel, out knobText);
 			m_knob.onClick.AddListener(OnKnobTapped);
-			m_knobText.color = m_knobTextColor;
+			knobText.color = m_knobTextColor;
 			PlaceKnob();
 		}
 		m_knob.transform.SetAsLastSibling();
@@ -155,22 +147,8 @@ public class OGBackdoor : BasePlugin
 
 	private void PlaceKnob()
 	{
-		Vector2 corner;
-		switch (m_knobPosition)
-		{
-			case BackdoorKnobPosition.TopLeft:
-				corner = new Vector2(0f, 1f);
-				break;
-			case BackdoorKnobPosition.BottomRight:
-				corner = new Vector2(1f, 0f);
-				break;
-			case BackdoorKnobPosition.BottomLeft:
-				corner = new Vector2(0f, 0f);
-				break;
-			default:
-				corner = new Vector2(1f, 1f);
-				break;
-		}
+		// m_knobPosition is TopRight, the one corner there is.
+		Vector2 corner = new Vector2(1f, 1f);
 
 		RectTransform rect = m_knob.GetComponent<RectTransform>();
 		rect.anchorMin = corner;

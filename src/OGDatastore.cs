@@ -65,23 +65,11 @@ public class OGDatastore : BasePlugin
 		string path = ModelPath(typeof(T));
 		if (File.Exists(path))
 		{
-			try
+			if (m_logEnabled)
 			{
-				T model = JsonMapper.ToObject<T>(File.ReadAllText(path));
-				if (model != null)
-				{
-					if (m_logEnabled)
-					{
-						Debug.Log("[OGDatastore] Loaded " + path);
-					}
-					return model;
-				}
+				Debug.Log("[OGDatastore] Loaded " + path);
 			}
-			catch (Exception e)
-			{
-				// An unreadable file is replaced by a new model at the next save.
-				Debug.LogWarning("[OGDatastore] Could not read " + path + ": " + e.Message);
-			}
+			return JsonMapper.ToObject<T>(File.ReadAllText(path));
 		}
 		return new T();
 	}
@@ -89,7 +77,6 @@ public class OGDatastore : BasePlugin
 	private void SaveToDisk(Type type, object model)
 	{
 		string path = ModelPath(type);
-		Directory.CreateDirectory(Path.GetDirectoryName(path));
 		File.WriteAllText(path, JsonMapper.ToJson(model));
 		if (m_logEnabled)
 		{

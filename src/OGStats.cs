@@ -38,41 +38,20 @@ public interface IOGStats
 /// <summary>
 /// Counts the player's sessions and app time into OGStatsDb. Init makes the userGuid on the first
 /// start and counts one session per start; the frame loop adds each frame's time to the stored app
-/// time and to the current session's.
+/// time.
 /// </summary>
 public class OGStats : BasePlugin
 {
 	private OGStatsDb m_db;
-	private float m_sessionTimeInSeconds;
 
 	public OGStatsDb db
 	{
 		get { return m_db; }
 	}
 
-	public float AppTimeInSeconds
-	{
-		get { return m_db.appTimeInSeconds; }
-	}
-
 	public int AccumAppTimeInSeconds
 	{
 		get { return (int)m_db.appTimeInSeconds; }
-	}
-
-	public int AccumAppTimeInMinutes
-	{
-		get { return AccumAppTimeInSeconds / 60; }
-	}
-
-	public int CurrentSessionTimeInSeconds
-	{
-		get { return (int)m_sessionTimeInSeconds; }
-	}
-
-	public int CurrentSessionTimeInMinutes
-	{
-		get { return CurrentSessionTimeInSeconds / 60; }
 	}
 
 	public override void Init()
@@ -83,7 +62,6 @@ public class OGStats : BasePlugin
 			m_db.userGuid = System.Guid.NewGuid().ToString();
 		}
 		m_db.numOfSessions++;
-		m_sessionTimeInSeconds = 0;
 		TechMgr.Datastore.SaveModelToDisk<OGStatsDb>();
 
 		if (m_logEnabled)
@@ -94,11 +72,6 @@ public class OGStats : BasePlugin
 
 	void Update()
 	{
-		if (m_db == null)
-		{
-			return;
-		}
 		m_db.appTimeInSeconds += Time.deltaTime;
-		m_sessionTimeInSeconds += Time.deltaTime;
 	}
 }

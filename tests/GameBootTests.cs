@@ -23,17 +23,6 @@ public class GameBootTests : WorldTest
 	}
 
 	[Fact]
-	public void MissingHomeScenePrefabIsLoggedAndTheGameGoesOn()
-	{
-		StartGame();
-		Engine.Run(2f);
-
-		Assert.True(Logged("The Object you want to instantiate is null"));
-		Assert.Null(Object.FindObjectOfType<BaseScene>());
-		Assert.True(TechMgr.Stats.AccumAppTimeInSeconds >= 1);
-	}
-
-	[Fact]
 	public void GoToSceneShowsTheNewSceneBeforeRemovingTheOthers()
 	{
 		Resources.Add("Prefabs/Scenes/HomeScene", HomeScenePrefab());

@@ -15,6 +15,8 @@ public class TechMgrTests : WorldTest
 		Assert.Contains("~OGFirebase", children);
 		Assert.Equal(19, children.Length);
 		Assert.Equal(1, TechMgr.Stats.db.numOfSessions);
+		Engine.Run(2f);
+		Assert.True(TechMgr.Stats.AccumAppTimeInSeconds >= 1);
 	}
 
 	[Fact]
@@ -39,7 +41,7 @@ public class TechMgrTests : WorldTest
 		Tap("Backdoor");
 
 		string[] titles = Object.FindObjectsOfType<Text>().Select(t => t.text).Where(t => t.StartsWith("[ ")).ToArray();
-		Assert.Equal(new[] { "[ GameMgr ]", "[ OGTuner ]", "[ OGAnalytics ]", "[ OGAd ]", "[ OGGeoip ]", "[ OGGIF ]",
+		Assert.Equal(new[] { "[ GameMgr ]", "[ OGTuner ]", "[ OGAd ]", "[ OGGeoip ]", "[ OGGIF ]",
 			"[ OGGoogleStorage ]", "[ OGUpgrade ]", "[ OGFacebook ]" }, titles);
 		Tap("Test");
 		Assert.Contains("Test", Log);

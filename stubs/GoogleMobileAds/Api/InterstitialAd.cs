@@ -1,19 +1,16 @@
-// Stand-in for the AdMob SDK (GoogleMobileAds): an interstitial ad (not the real SDK). Every load
-// with an ad unit id succeeds; a shown ad opens on a later frame and closes on the frame after.
+// Stand-in for the AdMob SDK (GoogleMobileAds): an interstitial ad (not the real SDK); see AdBase. A
+// shown ad opens on a later frame and closes on the frame after.
 using System;
 using GoogleMobileAds.Common;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-	public class InterstitialAd
+	public class InterstitialAd : AdBase
 	{
 		private readonly string m_adUnitId;
 		private bool m_loaded;
-		private bool m_destroyed;
 
-		public event EventHandler<EventArgs> OnAdLoaded;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 
@@ -27,27 +24,9 @@ namespace GoogleMobileAds.Api
 			m_adUnitId = adUnitId;
 		}
 
-		/// <summary>
-		/// OnAdLoaded on a later frame; OnAdFailedToLoad instead when the ad unit id is empty.
-		/// </summary>
 		public void LoadAd(AdRequest request)
 		{
-			if (m_destroyed)
-				return;
-			AdEventRunner.Later(() =>
-			{
-				if (m_destroyed)
-					return;
-				if (string.IsNullOrEmpty(m_adUnitId))
-				{
-					Debug.Log("[GoogleMobileAds stand-in] interstitial failed to load: no ad unit id");
-					OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid request: the ad unit id is empty" });
-					return;
-				}
-				m_loaded = true;
-				Debug.Log("[GoogleMobileAds stand-in] interstitial loaded (" + m_adUnitId + ")");
-				OnAdLoaded?.Invoke(this, EventArgs.Empty);
-			});
+			Load("interstitial", m_adUnitId, () => m_loaded = true);
 		}
 
 		public bool IsLoaded()

@@ -1,13 +1,13 @@
-// Stand-in for the AdMob SDK (GoogleMobileAds): the rewarded video ad (not the real SDK). Every load
-// with an ad unit id succeeds; a shown video opens on a later frame, and on the frame after it
-// grants RewardAmount of RewardType and closes.
+// Stand-in for the AdMob SDK (GoogleMobileAds): the rewarded video ad (not the real SDK); see AdBase.
+// A shown video opens on a later frame, and on the frame after it grants RewardAmount of RewardType
+// and closes.
 using System;
 using GoogleMobileAds.Common;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-	public class RewardBasedVideoAd
+	public class RewardBasedVideoAd : AdBase
 	{
 		/// <summary>
 		/// What every video grants here (the ad unit's reward setting in the real service).
@@ -21,8 +21,6 @@ namespace GoogleMobileAds.Api
 		private string m_adUnitId;
 		private bool m_loaded;
 
-		public event EventHandler<EventArgs> OnAdLoaded;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<Reward> OnAdRewarded;
@@ -50,23 +48,12 @@ namespace GoogleMobileAds.Api
 			}
 		}
 
-		/// <summary>
-		/// OnAdLoaded on a later frame; OnAdFailedToLoad instead when the ad unit id is empty.
-		/// </summary>
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			AdEventRunner.Later(() =>
+			Load("video", adUnitId, () =>
 			{
-				if (string.IsNullOrEmpty(adUnitId))
-				{
-					Debug.Log("[GoogleMobileAds stand-in] video failed to load: no ad unit id");
-					OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid request: the ad unit id is empty" });
-					return;
-				}
 				m_adUnitId = adUnitId;
 				m_loaded = true;
-				Debug.Log("[GoogleMobileAds stand-in] video loaded (" + adUnitId + ")");
-				OnAdLoaded?.Invoke(this, EventArgs.Empty);
 			});
 		}
 

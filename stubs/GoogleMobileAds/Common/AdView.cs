@@ -1,22 +1,17 @@
 // Stand-in for the AdMob SDK (GoogleMobileAds): what a banner and a native express ad view share
-// (not the real SDK). Every load with an ad unit id succeeds; nothing is drawn, a shown view is only
-// listed in its type's Showing.
+// (not the real SDK). Nothing is drawn, a shown view is only listed in its type's Showing.
 using System;
 using GoogleMobileAds.Api;
 using UnityEngine;
 
 namespace GoogleMobileAds.Common
 {
-	public abstract class AdView
+	public abstract class AdView : AdBase
 	{
 		private readonly string m_kind;
 		private readonly string m_adUnitId;
 		private readonly AdSize m_adSize;
 		private readonly AdPosition m_position;
-		private bool m_destroyed;
-
-		public event EventHandler<EventArgs> OnAdLoaded;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
 		/// <summary>
 		/// Opening, closing and leaving the app follow a tap on the ad, which no one makes here,
@@ -38,26 +33,9 @@ namespace GoogleMobileAds.Common
 			Show();
 		}
 
-		/// <summary>
-		/// OnAdLoaded on a later frame; OnAdFailedToLoad instead when the ad unit id is empty.
-		/// </summary>
 		public void LoadAd(AdRequest request)
 		{
-			if (m_destroyed)
-				return;
-			AdEventRunner.Later(() =>
-			{
-				if (m_destroyed)
-					return;
-				if (string.IsNullOrEmpty(m_adUnitId))
-				{
-					Debug.Log("[GoogleMobileAds stand-in] " + m_kind + " failed to load: no ad unit id");
-					OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid request: the ad unit id is empty" });
-					return;
-				}
-				Debug.Log("[GoogleMobileAds stand-in] " + m_kind + " loaded (" + m_adUnitId + ")");
-				OnAdLoaded?.Invoke(this, EventArgs.Empty);
-			});
+			Load(m_kind, m_adUnitId, null);
 		}
 
 		public void Show()
