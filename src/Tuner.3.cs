@@ -134,8 +134,9 @@ public partial class Tuner
     public static int SpringRateUnderHigh = 3;
 
     /// <summary>
-    /// Floors a rocket and a spring (balloon) add to the score, and floors a rocket and a balloon
-    /// flight build; the ball lands on the third built floor from the top.
+    /// rocketFloor and springFloor set how far a rocket and a spring (balloon) move the score
+    /// (GlassBallInfinity); rocketFloor and flyFloor are the floors their flights build, and the
+    /// ball lands on the third built floor from the top.
     /// </summary>
     public static int rocketFloor = 12;
     public static int springFloor = 3;
