@@ -111,7 +111,7 @@ public class BuildInfinity : MonoBehaviour {
         CurrentFloorFirst.transform.SetSiblingIndex(1);
         CurrentFloorFirst.GetComponentInParent<FloorData>().CupImage.GetComponent<Image>().color = new Color(1f, 90f/255f, 90f/255f);
         CurrentFloorFirst.GetComponent<FloorData>().FloorText.GetComponent<Text>().text = "0";
-        CurrentFloorFirst.GetComponent<FloorData>().FloorPoint = floorText;
+        CurrentFloorFirst.GetComponent<FloorData>().FloorPoint = 0;
         nowFloor = CurrentFloorFirst;
         // 5.4 world units is the height of one floor. Every floor moves the builder up this much,
         // and a double floor moves it twice.

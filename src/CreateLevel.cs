@@ -667,13 +667,15 @@ public class CreateLevel : MonoBehaviour {
         // One use of intoCollectionTime is spent each time this forced collection view runs.
         TechMgr.Datastore.GameDb.intoCollectionTime -= 1;
 
-        // BackToMenu runs alongside this coroutine and changes changing on its own schedule. Both
-        // coroutines write the flag, and this one's final write happens last.
-        StartCoroutine(BackToMenu());
+        // BackToMenu runs alongside this coroutine and clears changing when it ends. This one sets
+        // the flag again then, so no level button is taken until its own final write.
+        Coroutine backToMenu = StartCoroutine(BackToMenu());
 
         GameScene.instance.LiqueurBoard.SetActive(true);
 
         yield return new WaitForSeconds(0.3f);
+        yield return backToMenu;
+        changing = true;
 
         // The close button stays hidden during the 3 s forced display, so the player cannot skip
         // it. It comes back after the 0.7 s close.

@@ -171,16 +171,14 @@ public class GameScene : BaseScene
 	public void saveLoseData()
 	{
 		// A passedCount above 0 means the level was beaten before, so this loss counts as a
-		// subsequent retry.
+		// subsequent retry. Only a loss before the first pass adds its time to the first-pass time.
 		if (TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].passedCount > 0)
 			TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].retrySubsequentPass += 1;
 		else
 		{
 			TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].retryFirstPass += 1;
+			TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].timeSpentFirstPass += Time.time - GlassBall.startTime;
 		}
-		// Time since the run started is added on every loss, whether or not the level was passed
-		// before.
-		TechMgr.Datastore.GameDb.levelList[TechMgr.Datastore.GameDb.GameLevel].timeSpentFirstPass += Time.time - GlassBall.startTime;
 
 		TechMgr.AnalyticsServer.ConfirmImNotRobot();
 		TechMgr.AnalyticsServer.PostDataToServer();

@@ -244,10 +244,11 @@ public class GlassBall : MonoBehaviour
                     TheCup.GetComponentInParent<FloorData>().nextCup.transform.position.x)
                 {
                     TheCup.transform.GetComponent<PlayerCup>().toRight = true;
-
-                    nextCupType = TheCup.GetComponentInParent<FloorData>().nextCup.GetComponentInParent<FloorData>()
-                        .cupType;
                 }
+
+                nowCupType = TheCup.GetComponentInParent<FloorData>().cupType;
+                nextCupType = TheCup.GetComponentInParent<FloorData>().nextCup.GetComponentInParent<FloorData>()
+                    .cupType;
 
                 TheCup.transform.GetComponent<PlayerCup>().EnableBar.SetActive(false);
                 TheCup.transform.GetComponent<PlayerCup>().Floor.transform.GetComponent<Image>().color = Color.white;
@@ -506,6 +507,7 @@ ComboTextOnBall.transform.eulerAngles = Vector2.zero;
             if (Tuner.PlayerCupSize < 1)
             {
                 LeanTween.scale(transform.gameObject, new Vector3(Tuner.PlayerCupSize, Tuner.PlayerCupSize, Tuner.PlayerCupSize), 0.5f).setEase(LeanTweenType.easeOutBack);
+                yield return new WaitForSeconds(0.5f);
             }
             else
             {

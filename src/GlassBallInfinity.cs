@@ -299,13 +299,11 @@ public class GlassBallInfinity : MonoBehaviour {
                     TheCup.GetComponent<MovingCup>().Stop = true;
                 }
                 TheCup.GetComponent<PlayerCup>().enabled = true;
-                // nextCupType is refreshed only when the next cup lies to the right or level. In
-                // the leftward case it keeps its previous value.
                 if (TheCup.transform.position.x <= TheCup.GetComponentInParent<FloorData>().nextCup.transform.position.x)
                 {
                     TheCup.GetComponent<PlayerCup>().toRight = true;
-                    nextCupType = TheCup.GetComponentInParent<FloorData>().nextCup.GetComponentInParent<FloorData>().cupType;
                 }
+                nextCupType = TheCup.GetComponentInParent<FloorData>().nextCup.GetComponentInParent<FloorData>().cupType;
 
                 // The light is hidden unless the landed cup has environmentType 1.
                 if (TheCup.GetComponent<PlayerCup>().environmentType != 1)
@@ -379,7 +377,8 @@ public class GlassBallInfinity : MonoBehaviour {
                     StartCoroutine(GameOverAni2());
                 }
             }
-            else if (extraLife > 0)
+            // A ball already taken out of the simulation by revive starts no second revive.
+            else if (extraLife > 0 && gameObject.GetComponent<Rigidbody2D>().simulated)
             {
                 target.transform.GetComponent<Floor>().CreateRedBar(transform.position.x);
                 Singleton<GameMgr>.Instance.Audios.PlaySfx(Singleton<GameMgr>.Instance.Audios.TouchFloor);
@@ -637,8 +636,10 @@ public class GlassBallInfinity : MonoBehaviour {
         {
             TechMgr.Datastore.GameDb.dieInBossCount[instance.TheCup.GetComponentInParent<FloorData>().nextCup.GetComponent<PlayerCup>().bossType]++;
         }
-        // The life is removed one frame later. The floor collision that started this has already
-        // returned, so no second floor hit in the same frame sees a lowered count.
+        // Simulation is off during the animation, so the ball cannot collide again while it is
+        // tweened upward, and a second floor hit in the same step starts no second revive.
+        gameObject.GetComponent<Rigidbody2D>().simulated = false;
+        // The life is removed one frame later, after the floor collision that started this.
         yield return new WaitForEndOfFrame();
         extraLife--;
         checkLife();
@@ -656,9 +657,6 @@ public class GlassBallInfinity : MonoBehaviour {
             TheCup.GetComponent<PlayerCup>().toRight = false;
         }
         LeanTween.moveY(gameObject, transform.position.y+3f, 0.3f).setEase(LeanTweenType.easeOutSine);
-        // Simulation is off during the animation, so the ball cannot collide again while it is
-        // tweened upward.
-        gameObject.GetComponent<Rigidbody2D>().simulated = false;
         LeanTween.value(GameScene.instance.ExtraLifeCircleRainbow, (float score) => {
             GameScene.instance.ExtraLifeCircleRainbow.GetComponent<Image>().fillAmount = score;
         }, GameScene.instance.ExtraLifeCircleRainbow.GetComponent<Image>().fillAmount, 1f, 0.2f).setEase(LeanTweenType.easeInOutSine);

@@ -107,16 +107,14 @@ public class HomeScene : BaseScene
 
             yield return new WaitForSeconds(colorFlowTime);
 
-            // X is local, but Y and Z are read from the world position.
-            ColorObj[0].transform.localPosition = new Vector3(3055, ColorObj[0].transform.position.y, ColorObj[0].transform.position.z);
+            ColorObj[0].transform.localPosition = new Vector3(3055, ColorObj[0].transform.localPosition.y, ColorObj[0].transform.localPosition.z);
 
             LeanTween.moveLocalX(ColorObj[0], 0, colorFlowTime);
             LeanTween.moveLocalX(ColorObj[1], -3055, colorFlowTime);
 
             yield return new WaitForSeconds(colorFlowTime);
 
-            // Y and Z here are taken from ColorObj[0], not from ColorObj[1].
-            ColorObj[1].transform.localPosition = new Vector3(3055, ColorObj[0].transform.position.y, ColorObj[0].transform.position.z);
+            ColorObj[1].transform.localPosition = new Vector3(3055, ColorObj[1].transform.localPosition.y, ColorObj[1].transform.localPosition.z);
 
         }
     }

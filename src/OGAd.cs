@@ -493,7 +493,8 @@ public class OGAd : BasePlugin, IOGAd
         // unwinding a DestroyImmediate and could swap the current item and credit the reward to
         // the wrong handler.
         yield return new WaitForEndOfFrame();
-        OnVideoRewarded(args.Type, args.Amount);
+        if (OnVideoRewarded != null)
+            OnVideoRewarded(args.Type, args.Amount);
     }
     #endregion
 

@@ -365,14 +365,14 @@ public class OGFacebook : BasePlugin, IOGFacebook
             }
         }
 
-        // Pictures are fetched in a coroutine after the merge, so the save below runs before any
-        // download finishes and the download states it stores may be New or Downloading.
-        StartCoroutine(DownloadUserPicturesIfNeeded());
-
         // Stamped with local time, and compared with local time in UpdateMeIfNeeded to throttle
         // repeat profile requests.
         m_db.lastRequestMeDt = System.DateTime.Now;
         TechMgr.Datastore.SaveModelToDisk<FacebookDb>();
+
+        // Pictures are fetched in a coroutine after the save, so a new picture is stored as New
+        // and is downloaded again after a restart that comes before the download finishes.
+        StartCoroutine(DownloadUserPicturesIfNeeded());
     }
 
     /// <summary>
@@ -455,10 +455,11 @@ public class OGFacebook : BasePlugin, IOGFacebook
 
                     try
                     {
-                        // A failed download stops the routine and leaves this user at Downloading,
-                        // not New, so it will not be retried until its URL changes.
+                        // A failed download stops the routine and puts this user back to New, so
+                        // the next run tries it again.
                         if (!string.IsNullOrEmpty(www.error))
                         {
+                            fbUser.pictureStatus = PictureStatus.New;
                             if (m_logEnabled)
                             {
                                 Debug.LogWarning("[OGFacebook] :: DownloadAdImagesIfNeeded() - www.error = " + www.error);
@@ -950,9 +951,9 @@ public class OGFacebook : BasePlugin, IOGFacebook
 		} else {
 			JSONArray requestList = jsonFBRequest["data"].AsArray;
 			foreach(JSONNode a in requestList){
-				if(string.Format(a["data"])=="invite")
+				if((string)a["data"]=="invite")
 				{
-					DeleteRequest (string.Format (a["id"]));
+					DeleteRequest ((string)a["id"]);
 				}
 			}
 		} 
@@ -1431,16 +1432,16 @@ public class OGFacebook : BasePlugin, IOGFacebook
 		} else {
 			JSONArray requestList = jsonFBRequest["data"].AsArray;
 			foreach(JSONNode a in requestList){
-					if(string.Format(a["data"])=="gift")
+					if((string)a["data"]=="gift")
 					{
 						FacebookAppRequest apprequest = new FacebookAppRequest();
-						apprequest.id =string.Format(a["id"]);
-						apprequest.data =string.Format( a["data"]);
-						apprequest.actionType = string.Format(a["action_type"]);
-						apprequest.fromUserId =  string.Format(a["from"]["id"]);
-						apprequest.fromUserName = string.Format(a["from"]["name"]);
-						apprequest.objectId = string.Format(a["object"]["id"]);
-						apprequest.objectTitle = string.Format(a["object"]["title"]);
+						apprequest.id =(string)a["id"];
+						apprequest.data =(string)a["data"];
+						apprequest.actionType = (string)a["action_type"];
+						apprequest.fromUserId =  (string)a["from"]["id"];
+						apprequest.fromUserName = (string)a["from"]["name"];
+						apprequest.objectId = (string)a["object"]["id"];
+						apprequest.objectTitle = (string)a["object"]["title"];
 						apprequest.isWaitForDelete = false;
 						// A request already in the db keeps its stored fields and is not
 						// overwritten by the fresh copy; only new ids are added.

@@ -298,7 +298,6 @@ public class OGGIF : BasePlugin, IOGGIF
 
         if (!isPosting)
         {
-            uploadTimeInSecond = Time.time;
             isPosting = true;
 
             // Scans only the current session folder and its subfolders; clips from other sessions
@@ -311,6 +310,8 @@ public class OGGIF : BasePlugin, IOGGIF
                 // Make the loop wait to the end of upload
                 string filePath = filePaths[i];
                 bool isWaitingCallback = true;
+                // Each file's upload time is measured from its own start.
+                uploadTimeInSecond = Time.time;
 
                 // The remote name is the path below GIFFiles, e.g.
                 // "<userGuid>/Sessions003/001_a_b_c_Clip.gif".
@@ -383,10 +384,13 @@ public class OGGIF : BasePlugin, IOGGIF
     GameObject GIFCanvas;
 
     /// <summary>
-    /// Each recording start instantiates a fresh canvas and replaces the reference.
+    /// Each recording start instantiates a fresh canvas in place of the previous one, which is
+    /// destroyed.
     /// </summary>
     void LoadCanvasPrefab()
     {
+        if (GIFCanvas != null)
+            Destroy(GIFCanvas);
         // Load
         GIFCanvas = Instantiate(Resources.Load<GameObject>("OGGIF Canvas"));
         GIFCanvas.transform.SetParent(gameObject.transform);

@@ -45,6 +45,8 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
             {
                 Debug.Log("[OGGoogleStorage] EnableAllTech or EnableOGGoogleStorage false");
             }
+            if (onSuccessDelegate != null)
+                onSuccessDelegate(false);
             return;
         }
 
@@ -104,10 +106,10 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
         int fromTime = GetUnixTime((DateTime.UtcNow.AddMinutes(-10)));
         int toTime = GetUnixTime(DateTime.UtcNow.AddMinutes(40));
 
-        // JWT segments use standard base64 here, not the URL-safe alphabet without padding.
-        string JWTHeaderBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"alg\":\"RS256\",\"typ\":\"JWT\"}"));
+        // JWT segments use the URL-safe base64 alphabet without padding.
+        string JWTHeaderBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"alg\":\"RS256\",\"typ\":\"JWT\"}")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
         string JWTClaimBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(
-            "{\"iss\":\"" + serverAccount + "\",\"scope\":\"https://www.googleapis.com/auth/devstorage.read_write\",\"aud\":\"https://accounts.google.com/o/oauth2/token\"" + ",\"exp\":" + toTime + ",\"iat\":" + fromTime + "}"));
+            "{\"iss\":\"" + serverAccount + "\",\"scope\":\"https://www.googleapis.com/auth/devstorage.read_write\",\"aud\":\"https://accounts.google.com/o/oauth2/token\"" + ",\"exp\":" + toTime + ",\"iat\":" + fromTime + "}")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
 
         using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
         {
@@ -115,7 +117,7 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
             rsa.FromXmlString("<RSAKeyValue>YOUR_SERVICE_ACCOUNT_RSA_PRIVATE_KEY</RSAKeyValue>");
             // RS256 signature over "header.claim", appended as the third dot-separated segment of
             // the assertion.
-            string JWTSignatureBase64 = Convert.ToBase64String(rsa.SignData(originalData, "SHA256"));
+            string JWTSignatureBase64 = Convert.ToBase64String(rsa.SignData(originalData, "SHA256")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
 
             WWWForm wwwform = new WWWForm();
             wwwform.AddField("grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer");
@@ -182,9 +184,22 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
             headers.Add("Content-Type", contentType);
             headers.Add("Authorization", "Bearer " + accessToken);
 
-            // The whole file is read into memory before sending; a read error throws out of the
-            // coroutine here, before isPosting is reset.
-            WWW www = new WWW(UploadFileUrl(bucketName, serverFilePath, isPublic), File.ReadAllBytes(filePath), headers);
+            // The whole file is read into memory before sending; a read error fails through the
+            // callback and lets later uploads start.
+            byte[] fileBytes;
+            try
+            {
+                fileBytes = File.ReadAllBytes(filePath);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("[OGGoogleStorage].PostFile: post failed, " + e.Message);
+                isPosting = false;
+                if (onSuccessDelegate != null)
+                    onSuccessDelegate(false);
+                yield break;
+            }
+            WWW www = new WWW(UploadFileUrl(bucketName, serverFilePath, isPublic), fileBytes, headers);
 
             yield return www;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Helpers shared by the plugins.
@@ -7,8 +8,8 @@ public static class OGTechUtil
 {
 	/// <summary>
 	/// Reads a braced, comma separated list of numbers: "{}" gives an empty array, "{2.0}" one value,
-	/// "{1.0,1.1}" two. Values are parsed with Convert.ToDouble, as OGUpgrade parses the app version,
-	/// so both compare alike.
+	/// "{1.0,1.1}" two. Values are parsed with Convert.ToDouble in the invariant culture, as OGUpgrade
+	/// parses the app version, so both compare alike.
 	/// </summary>
 	public static double[] ConvertStringtoDoubleArray(string str)
 	{
@@ -22,7 +23,7 @@ public static class OGTechUtil
 		double[] values = new double[items.Length];
 		for (int i = 0; i < items.Length; i++)
 		{
-			values[i] = Convert.ToDouble(items[i].Trim());
+			values[i] = Convert.ToDouble(items[i].Trim(), CultureInfo.InvariantCulture);
 		}
 		return values;
 	}

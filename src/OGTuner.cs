@@ -110,6 +110,13 @@ public class OGTuner : BasePlugin,IOGTuner
         {
             yield return www;
 
+            // A failed request leaves the loaded tuner values as they are.
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                Debug.LogWarning("[OGTuner] GetTunerJsonFromSpreadsheet: " + www.error);
+                yield break;
+            }
+
             // Strips newlines, spaces and the outer "[[" and "]]" so the single cell in "values"
             // becomes a plain string that JsonUtility can read as TunerDB JSON; spaces inside the
             // cell's own JSON are removed too.
@@ -128,6 +135,7 @@ public class OGTuner : BasePlugin,IOGTuner
             else
             {
                 TechMgr.Tuner.selectedABSet = TechMgr.Tuner.TunerDB.ABSet[0];
+                tunerSelectedSetOrder = 0;
             }
             
             // Listeners hear about every load from the sheet, but not about the bundled load in

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using System;
+using System.Globalization;
 
 
 
@@ -79,7 +80,7 @@ public class OGUpgrade : BasePlugin, IOGUpgrade
 		bool isResult = false;
 		try
 		{
-			isResult = Convert.ToDouble(m_latestAppVersion) > Convert.ToDouble(m_currVersion);
+			isResult = Convert.ToDouble(m_latestAppVersion, CultureInfo.InvariantCulture) > Convert.ToDouble(m_currVersion, CultureInfo.InvariantCulture);
 		}
 		catch(System.Exception ex)
 		{
@@ -96,14 +97,17 @@ public class OGUpgrade : BasePlugin, IOGUpgrade
 	bool CheckCompulsoryUpgrade()
 	{
 		m_compulsoryUpgradeAppVersion = TechMgr.Remote.Config.OGUpgradeAndroidCompulsoryUpgradeAppVersion;
-		// This path has no try/catch, so an unparsable current version throws to the caller.
 		double[] versionList = OGTechUtil.ConvertStringtoDoubleArray(m_compulsoryUpgradeAppVersion);
 		bool isResult = false;
+		// A current version that is no number (empty, or with two dots) matches no listed version.
+		double currVersion;
+		if (!double.TryParse(m_currVersion, NumberStyles.Float, CultureInfo.InvariantCulture, out currVersion))
+			return false;
 		foreach(double version in versionList)
 		{
 			// An exact double match is required; "2.0" and "2" are equal, and "2.00" matches as
 			// well.
-			if(version == Convert.ToDouble(m_currVersion))
+			if(version == currVersion)
 			{
 				isResult = true;
 				break;

@@ -55,7 +55,7 @@ public class Rocket : MonoBehaviour
 		Fire[1].SetActive(true);
 
 		LeanTween.moveLocalY(Fire[0], Fire[0].transform.localPosition.y - 4, 0.1f).setEase(LeanTweenType.easeInOutSine);
-		LeanTween.moveLocalY(Fire[1], Fire[0].transform.localPosition.y - 64, 0.1f).setEase(LeanTweenType.easeInOutSine);
+		LeanTween.moveLocalY(Fire[1], Fire[1].transform.localPosition.y - 64, 0.1f).setEase(LeanTweenType.easeInOutSine);
 		yield return new WaitForSeconds(0.1f);
 
 		Smoke.Play();

@@ -34,18 +34,19 @@ public static class TechExtension
 			return;
 		}
 
+		// The link is read before the busy flags are set: an empty link shares none, and one that
+		// is not absolute throws here and leaves later shares free.
+		System.Uri link = string.IsNullOrEmpty(shareUrl) ? null : new System.Uri(shareUrl);
+
 		localImageFilePath = filePath;
 
-		// The path is unique per user per second; "hh" is 12-hour time, so names repeat twelve
-		// hours apart on the same day.
-		serverImageFileName = TechMgr.Stats.db.userGuid + "/" + DateTime.UtcNow.ToString("yyyy_MM_dd_hh_mm_ss") + ".png";
+		// The path is unique per user per second, in 24-hour time.
+		serverImageFileName = TechMgr.Stats.db.userGuid + "/" + DateTime.UtcNow.ToString("yyyy_MM_dd_HH_mm_ss") + ".png";
 		string imgUri = TechMgr.GoogleStorage.DownloadFileUrl("ogfacebook", serverImageFileName);
 		if(string.IsNullOrEmpty(toFrendId))
 		{
-			// Both SDK calls throw from new Uri if shareUrl is empty or not absolute, and the busy
-			// flags set above then stay set.
 			FB.ShareLink
-			(new System.Uri(shareUrl),
+			(link,
 				title,
 				description,
 				string.IsNullOrEmpty(imgUri) ? null : new System.Uri(imgUri),
@@ -55,7 +56,7 @@ public static class TechExtension
 		{
 			FB.FeedShare
 			(toId: toFrendId,
-				link: new System.Uri(shareUrl),
+				link: link,
 				linkName: string.Empty,
 				linkCaption: title,
 				linkDescription: description,

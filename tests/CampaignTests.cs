@@ -93,11 +93,13 @@ public class CampaignTests : WorldTest
 		Assert.True(LiqueurCollection.instance.CollectionBoard.activeSelf);
 		Engine.Run(1f);
 		Assert.Equal(2, Db.LiqueurOpen[1]);
+		LevelButton(3).GetComponent<Button>().OnPointerClick(new PointerEventData()); // refused while the collection is shown
 
 		Engine.Run(5f);
 		Assert.False(LiqueurCollection.instance.CollectionBoard.activeSelf);
 		Assert.Equal(10, Db.GameLevel);
 		Assert.Equal(4, BuildFloors.instance.cupList.Count);
+		Assert.Single(Object.FindObjectsOfType<BuildFloors>());
 	}
 
 	[Fact]
@@ -119,6 +121,16 @@ public class CampaignTests : WorldTest
 		Assert.True(level == null);
 		Assert.NotNull(CreateLevel.CurrentLevel);
 		Assert.False(GameScene.GameOver);
+
+		// A loss on a level passed before counts as a later retry and leaves the first-pass time.
+		float firstPassTime = Db.levelList[3].timeSpentFirstPass;
+		Db.levelList[3].passedCount = 1;
+		Land(Cup(0));
+		Tap();
+		GlassBall.instance.SendMessage("OnCollisionEnter2D", new Collision2D(Cup(0).GetComponent<PlayerCup>().Floor.GetComponent<Collider2D>()));
+		Engine.Run(0.5f);
+		Assert.Equal(1, Db.levelList[3].retrySubsequentPass);
+		Assert.Equal(firstPassTime, Db.levelList[3].timeSpentFirstPass);
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ public class EndlessTests : WorldTest
 	public void StartingBuildsTheLevelPlansGiftsAndBuildsTheFirstFloorsWithItsBoss()
 	{
 		Tuner.BossStartAt = 17;
+		UnityEngine.Random.InitState(0); // no rocket on the first floors pushes the planned items up
 		StartEndless(100);
 
 		Assert.NotNull(CreateLevelInfinity.CurrentLevel.GetComponentInChildren<BuildInfinity>());
@@ -89,6 +90,7 @@ public class EndlessTests : WorldTest
 		GlassBallInfinity.extraLife = 1;
 		Shoot();
 		TouchFloor(3);
+		TouchFloor(2); // a second floor in the same physics step
 		Engine.Run(2.5f);
 		Assert.Equal(0, GlassBallInfinity.extraLife);
 		Assert.True(GlassBallInfinity.instance.inCup);
@@ -169,6 +171,7 @@ public class EndlessTests : WorldTest
 	public void PassedFloorsAndItemsLeaveTheTowerAtTheDestroyPoint()
 	{
 		Tuner.SpringRate = 100;
+		Tuner.RocketRate = 0;
 		StartEndless(0);
 		GameObject point = new GameObject("DestroyPoint");
 		point.AddComponent<DestroyPointInfinity>();

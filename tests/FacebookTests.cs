@@ -51,6 +51,7 @@ public class FacebookTests : WorldTest
 
 		FacebookDb saved = LitJson.JsonMapper.ToObject<FacebookDb>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "FacebookDb.json")));
 		Assert.True(saved.isAppLoggedIn && saved.isGetReadPermission);
+		Assert.Equal(PictureStatus.New, saved.me.pictureStatus); // saved before its download starts
 		Assert.Equal("Ann", saved.me.firstName);
 		Assert.Equal("11", saved.friends.Single().id);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Facebook", "11.jpg")));
@@ -125,12 +126,12 @@ public class FacebookTests : WorldTest
 		OpenBackdoor();
 		ReadLogin();
 		FBGraph.SeedAppRequest("11", "send", "gift", "life", "Life");
-		FBGraph.SeedAppRequest("11", "askfor", "gift", "life", "Life");
+		FBGraph.SeedAppRequest("11", "askfor", "gift", "life", "Life {1}");
 		FBGraph.SeedAppRequest("11", null, "invite");
 
 		TechMgr.Facebook.RefreshGiftRequests(OnResult);
 		Assert.True(Result());
-		Assert.Equal(2, TechMgr.Facebook.Db.appRequests.Count);
+		Assert.Equal(new[] { "Life", "Life {1}" }, TechMgr.Facebook.Db.appRequests.Select(r => r.objectTitle));
 		System.Collections.Generic.List<string> received = null;
 		TechMgr.Facebook.ReceiveAllGiftRequest(objects => received = objects);
 		Assert.Equal(new[] { "life" }, received);
@@ -165,6 +166,12 @@ public class FacebookTests : WorldTest
 		TechMgr.Facebook.ShareCustomImage("", "title", "description", "http://www.google.com", Path.Combine(Folder, "shot.png"));
 		Assert.True(Engine.RunUntil(() => Logged("[OGGoogleStorage].PostFileToServer: called"), 1f));
 		Assert.StartsWith("https://storage.googleapis.com/ogfacebook/", FBGraph.Posts.Single().Picture);
+
+		// Once the upload has ended, a share with the default empty link goes out with no link.
+		Engine.Run(0.5f);
+		TechMgr.Facebook.ShareCustomImage(filePath: Path.Combine(Folder, "shot.png"));
+		Assert.True(Engine.RunUntil(() => FBGraph.Posts.Count == 2, 1f));
+		Assert.Null(FBGraph.Posts[1].Link);
 	}
 
 	[Fact]

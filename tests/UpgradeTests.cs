@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Device;
 using UnityEngine;
@@ -71,6 +72,40 @@ public class UpgradeTests : WorldTest
 		Engine.Pause(true);
 		Engine.Pause(false);
 		Assert.Equal(OGKey.CompulsoryUpgradeTitle, NativeDevice.OpenAlerts.Single().Title);
+	}
+
+	[Fact]
+	public void VersionsReadAlikeInEveryLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // the dot groups digits there: "0.95" would be 95
+		try
+		{
+			OpenBackdoor();
+			TechMgr.Remote.Config.OGUpgradeAndroidLatestAppVersion = "0.95";
+			TechMgr.Remote.Config.OGUpgradeAndroidCompulsoryUpgradeAppVersion = "{1}";
+			Tap("Check Option Upgrade");
+			Assert.Empty(NativeDevice.OpenAlerts);
+			Tap("Check Compulsory Upgrade");
+			Assert.Equal(OGKey.CompulsoryUpgradeTitle, NativeDevice.OpenAlerts.Single().Title);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
+	public void AThreePartVersionMatchesNoCompulsoryOne()
+	{
+		OGKey.AppVersion = "1.2.3";
+		StartGame();
+		TechMgr.Remote.Config.OGUpgradeAndroidCompulsoryUpgradeAppVersion = "{1.2}";
+		Engine.Pause(true);
+		Engine.Pause(false);
+
+		Assert.Empty(NativeDevice.OpenAlerts);
+		Assert.DoesNotContain(Log, line => line.StartsWith("System.FormatException")); // none thrown out of the check
 	}
 
 	[Fact]
