@@ -93,6 +93,12 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
         return (int)dateTime.Subtract(new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
     }
 
+    private static string ToBase64Url(byte[] bytes)
+    {
+        // base64url, as JWT segments need: "-" and "_" for "+" and "/", without "=" padding.
+        return Convert.ToBase64String(bytes).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+    }
+
     private IEnumerator AskGoogleCloudToken()
     {
         if (LogEnabled)
@@ -106,10 +112,9 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
         int fromTime = GetUnixTime((DateTime.UtcNow.AddMinutes(-10)));
         int toTime = GetUnixTime(DateTime.UtcNow.AddMinutes(40));
 
-        // JWT segments use the URL-safe base64 alphabet without padding.
-        string JWTHeaderBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"alg\":\"RS256\",\"typ\":\"JWT\"}")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-        string JWTClaimBase64 = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(
-            "{\"iss\":\"" + serverAccount + "\",\"scope\":\"https://www.googleapis.com/auth/devstorage.read_write\",\"aud\":\"https://accounts.google.com/o/oauth2/token\"" + ",\"exp\":" + toTime + ",\"iat\":" + fromTime + "}")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        string JWTHeaderBase64 = ToBase64Url(System.Text.Encoding.UTF8.GetBytes("{\"alg\":\"RS256\",\"typ\":\"JWT\"}"));
+        string JWTClaimBase64 = ToBase64Url(System.Text.Encoding.UTF8.GetBytes(
+            "{\"iss\":\"" + serverAccount + "\",\"scope\":\"https://www.googleapis.com/auth/devstorage.read_write\",\"aud\":\"https://accounts.google.com/o/oauth2/token\"" + ",\"exp\":" + toTime + ",\"iat\":" + fromTime + "}"));
 
         using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
         {
@@ -117,7 +122,7 @@ public class OGGoogleStorage : BasePlugin, IOGGoogleStorage
             rsa.FromXmlString("<RSAKeyValue>YOUR_SERVICE_ACCOUNT_RSA_PRIVATE_KEY</RSAKeyValue>");
             // RS256 signature over "header.claim", appended as the third dot-separated segment of
             // the assertion.
-            string JWTSignatureBase64 = Convert.ToBase64String(rsa.SignData(originalData, "SHA256")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            string JWTSignatureBase64 = ToBase64Url(rsa.SignData(originalData, "SHA256"));
 
             WWWForm wwwform = new WWWForm();
             wwwform.AddField("grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer");
