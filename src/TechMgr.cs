@@ -274,7 +274,7 @@ public class TechMgr : Singleton<TechMgr>
 		T plugin = gameObject.AddComponent (typeof(T)) as T;
 		plugin.IsCorePlugin = isCorePlugin;
 
-		Plugins.Add (plugin as BasePlugin);
+		Plugins.Add (plugin);
 		
 		return plugin;
 	}
