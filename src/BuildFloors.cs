@@ -589,8 +589,8 @@ public class BuildFloors : MonoBehaviour
         int cocktailType = 0;
         // The end index is fixed here because nowFloorCount grows inside the loop. Using it as the
         // bound directly would never end.
-        var temp = nowFloorCount + howManyFloor;
-        for (var i = nowFloorCount; i < temp; i++)
+        var endIndex = nowFloorCount + howManyFloor;
+        for (var i = nowFloorCount; i < endIndex; i++)
         {
             // Same goal-floor handling as in BuildFirst: a cocktail or FloorPrefab[1] prefab,
             // linked and coloured, with no label and no builder step.

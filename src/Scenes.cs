@@ -62,7 +62,7 @@ public class Scenes : MonoBehaviour
 	}
 	public void PopupAndHideScene<T>() where T : BaseScene
 	{
-		StartCoroutine(WaitPopupAnidHideSnene<T>());
+		StartCoroutine(WaitPopupAndHideScene<T>());
 	}
 	IEnumerator WaitAndPopupScene<T>() where T : BaseScene
 	{
@@ -147,7 +147,7 @@ public class Scenes : MonoBehaviour
 	/// Same as ShowScene, except that a newly created scene starts with its canvas hidden and
 	/// OnViewEnable is not called. An existing scene is shown.
 	/// </summary>
-	IEnumerator WaitPopupAnidHideSnene<T>() where T : BaseScene
+	IEnumerator WaitPopupAndHideScene<T>() where T : BaseScene
 	{
 		// 1) wait next frame...
 		yield return new WaitForEndOfFrame();
