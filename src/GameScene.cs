@@ -429,7 +429,7 @@ public class GameScene : BaseScene
 
 		// Home leads back to the level menu, also after an endless run.
 		isInLevelMode = true;
-		(Singleton<GameMgr>.Instance).Scenes.GoToScene<HomeScene>();
+		Singleton<GameMgr>.Instance.Scenes.GoToScene<HomeScene>();
 
 	}
 

@@ -576,8 +576,6 @@ public class GlassBallInfinity : MonoBehaviour {
 
     private void ComboAni()
     {
-        GameObject theCup = TheCup;
-        Color tempColor = theCup.GetComponentInParent<FloorData>().CupImage.GetComponent<Image>().color;
         ComboTextOnBall.transform.position = new Vector3(transform.position.x,transform.position.y+2f,transform.position.z);
         ComboTextOnBall.transform.eulerAngles = Vector2.zero;
         // Below comboNumber the text shows the count, for example COMBO X3. At comboNumber it
